@@ -441,6 +441,11 @@ public class Car4WheelScript : MonoBehaviour
                 TurningRatio = RotationAngleInDegrees / MaximumAngle;
             }
         }
+        // The on-screen uGUI drive buttons of the TouchManager hold the same flags as w, s, a and d.
+        up = up || touchManager.BtnUpTouched;
+        down = down || touchManager.BtnDownTouched;
+        left = left || touchManager.BtnLeftTouched;
+        right = right || touchManager.BtnRightTouched;
     }
     
     public virtual void ToggleWheelOrArrows()

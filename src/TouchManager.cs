@@ -11,7 +11,7 @@ using UnityEngine.UI;
 	public Sprite SoundOn;
 	public Sprite SoundOff;
 	/// <summary>
-	/// Starts false, so the first Sound() call turns music on.
+	/// Starts from the SoundOn pref in Awake.
 	/// </summary>
 	bool SoundIsOn;
 
@@ -70,7 +70,15 @@ using UnityEngine.UI;
 
 	public void Awake()
 	{
+		InitControlButtonsPositionParameters();
 
+		SoundIsOn = PlayerPrefs.GetInt("SoundOn", 1) != 0;
+		ButtonSound.image.sprite = SoundIsOn ? SoundOn : SoundOff;
+		EngineSoundsIsOn = PlayerPrefs.GetInt("EngineSounds", 1) != 0;
+		ButtonEngineSounds.image.sprite = EngineSoundsIsOn ? EngineSoundsOn : EngineSoundsOff;
+		ControlsLeftIsOn = PlayerPrefs.GetInt("ControlsPosition", 1) != 0;
+		ButtonControls.image.sprite = ControlsLeftIsOn ? ControlsLeft : ControlsRight;
+		SetControlButtonsPositions();
 	}
 
 	public void BtnRatePressed()
