@@ -22,7 +22,7 @@ public class GUITextCurrentLapTimeScript : MonoBehaviour
 	void Update()
 	{
 		// To avoid changing the GUI every frame, change the GUI only when the case if the time change is at least 0.1s.
-		RoundedCurrentLapTimeNew = Mathf.Round(car_script.CurrentLapTime*10)/10;
+		RoundedCurrentLapTimeNew = Mathf.Round(car_script.CurrentStageTime*10)/10;
 		
 		// For example, 7.26 s rounds to 7.3, so the label is rewritten only when that tenth
 		// changes.

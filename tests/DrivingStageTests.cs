@@ -60,8 +60,7 @@ static class Stage
 
     static WheelCollider Wheel(GameObject truck)
     {
-        var wheel = new GameObject("Wheel").Add<WheelCollider>();
-        wheel.transform.parent = truck.transform;
+        var wheel = Scene.Wheel(truck);
         wheel.suspensionSpring = new JointSpring { spring = 35000 };
         return wheel;
     }

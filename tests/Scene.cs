@@ -21,6 +21,15 @@ static class Scene
 
     public static void Level(string name, Action build = null) => Host.AddLevel(name, build ?? (() => { }));
 
+    static int built;
+
+    // Builds a scene of its own and loads it.
+    public static void Build(Action build)
+    {
+        Level("Scene" + ++built, build);
+        Load("Scene" + built);
+    }
+
     public static void Load(string name)
     {
         Application.LoadLevel(name);
@@ -84,6 +93,26 @@ static class Scene
 
     public static bool Overlay => LoadingScreen.Instance.LoadingScreenImage.activeSelf;
     public static bool Music => JukeBoxScript.audioSource.isPlaying;
+
+    public static WheelCollider Wheel(GameObject body)
+    {
+        var wheel = new GameObject("Wheel").Add<WheelCollider>();
+        wheel.transform.parent = body.transform;
+        return wheel;
+    }
+
+    // The older cars' "Car": a body with four wheels and CarScript.
+    public static CarScript Car()
+    {
+        var car = new GameObject("Car");
+        car.Add<Rigidbody>();
+        var script = car.Add<CarScript>();
+        script.FrontLeftWheel = Wheel(car);
+        script.FrontRightWheel = Wheel(car);
+        script.RearLeftWheel = Wheel(car);
+        script.RearRightWheel = Wheel(car);
+        return script;
+    }
 
     public static Button Button(string name)
     {
