@@ -46,12 +46,14 @@ static class Scene
         Host.Frame();
     }
 
+    // A finger down for one frame, then lifted for one.
     public static void Touch(Vector2 position, TouchPhase phase = TouchPhase.Began)
     {
         Host.Touches.Clear();
         Host.Touches.Add(new Touch { position = position, phase = phase });
         Host.Frame();
         Host.Touches.Clear();
+        Host.Frame();
     }
 
     public static void Tap(GUIElement element, TouchPhase phase = TouchPhase.Began) => Touch(Centre(element), phase);
