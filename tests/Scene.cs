@@ -26,8 +26,8 @@ static class Scene
     // Builds a scene of its own and loads it.
     public static void Build(Action build)
     {
-        Level("Scene" + ++built, build);
-        Load("Scene" + built);
+        Level("Built" + ++built, build);
+        Load("Built" + built);
     }
 
     public static void Load(string name)
