@@ -28,7 +28,7 @@ namespace UnityEngine
 
         public static void Label(Rect position, string text, GUIStyle style) => Host.Draw("Label", position, text);
 
-        public static void Box(Rect position, Texture image) => Host.Draw("Box", position, image.name);
+        public static void Box(Rect position, Texture image) => Host.Draw("Box", position, image?.name);
 
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect) =>
             Host.Draw("Texture", position, image?.name);

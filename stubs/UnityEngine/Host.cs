@@ -132,8 +132,8 @@ namespace UnityEngine
             Time.frameCount++;
             var delta = Time.FrameDelta * Time.timeScale;
             Time.time += delta;
-            foreach (var c in Live().Where(c => !c.started).ToList())
-                if (Runs(c) && !c.started)
+            foreach (var c in Live().ToList())
+                if (!c.started && Runs(c))
                 {
                     c.started = true;
                     Send(c, "Start");
