@@ -39,7 +39,7 @@ public class OlderMainMenuTests
     }
 
     [Fact]
-    public void A_finger_held_on_Credits_blinks_once_and_opens_the_window_that_Close_closes()
+    public void A_finger_held_on_Credits_blinks_once_and_opens_the_window_that_a_tap_on_Close_closes()
     {
         Scene.Load("MainMenu");
         Host.Touches.Add(new Touch { position = Scene.Centre(menu.GUITextCredits) });
@@ -48,9 +48,8 @@ public class OlderMainMenuTests
         Assert.Contains(Host.Drawn, d => d.Kind == "Window");
         Assert.Contains(Host.Drawn, d => d.Kind == "Label" && d.Content.StartsWith("Programming and design:"));
 
-        Host.Touches.Clear();
-        Scene.Click("Close");
-        Host.Frame();
+        var close = Host.Drawn.Last(d => d.Content == "Close").Rect;
+        Scene.Touch(new Vector2(close.x + close.width / 2, Screen.height - close.y - close.height / 2));
         Assert.DoesNotContain(Host.Drawn, d => d.Kind == "Window");
     }
 
@@ -293,7 +292,7 @@ public class SelectTruckTests
     public SelectTruckTests() => Host.Reset();
 
     [Fact]
-    public void A_click_swaps_the_trucks_and_Back_loads_UpgradeParts_after_its_blink()
+    public void A_tap_swaps_the_trucks_and_Back_loads_UpgradeParts_after_its_blink()
     {
         SelectTruckScript select = null;
         Scene.Level("UpgradeParts");
@@ -304,12 +303,10 @@ public class SelectTruckTests
             select.TransporterPrefab.transform.position = new Vector3(6.7f, 0, 0);
         });
         Assert.Equal("Version 1.00", select.GUITextVersionNumber.text);
-        Host.Click(10, 10);
-        Host.Frame();
+        Scene.Touch(new Vector2(400, 240));
         Assert.Equal(6.7f, select.CaterpillarPrefab.transform.position.x, 4);
         Assert.Equal(-1.3f, select.TransporterPrefab.transform.position.x, 4);
-        Host.Click(10, 10);
-        Host.Frame();
+        Scene.Touch(new Vector2(400, 240));
         Assert.Equal(-1.3f, select.CaterpillarPrefab.transform.position.x, 4);
         Assert.Equal(-9.3f, select.TransporterPrefab.transform.position.x, 4);
 

@@ -167,6 +167,11 @@ namespace UnityEngine
             click = null;
         }
 
+        // The frame's mouse press in GUI space: the host's click, else a touch that began, as a
+        // phone's mouse simulation makes it.
+        internal static Vector2? Press => click ?? Touches.Where(t => t.phase == TouchPhase.Began)
+            .Select(t => (Vector2?)new Vector2(t.position.x, Screen.height - t.position.y)).FirstOrDefault();
+
         internal static int LevelIndex(string name) => levels.FindIndex(l => l.name == name);
 
         internal static bool HasLevel(int index) => index >= 0 && index < levels.Count;
