@@ -446,6 +446,12 @@ public class Car4WheelScript : MonoBehaviour
         down = down || touchManager.BtnDownTouched;
         left = left || touchManager.BtnLeftTouched;
         right = right || touchManager.BtnRightTouched;
+        // The TouchManager's engine-sound button saves the pref that InitSFX reads, so the engine
+        // follows whichever toggle was used last.
+        if (touchManager.EngineSoundsIsOn != SFXOn)
+        {
+            InitSFX();
+        }
     }
     
     public virtual void ToggleWheelOrArrows()

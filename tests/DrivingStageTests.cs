@@ -42,6 +42,7 @@ static class Stage
         var truck = new GameObject("Transporter");
         truck.Add<Rigidbody>().drag = 0.35f;
         var script = truck.Add<Car4WheelScript>();
+        script.EngineAudioSource = truck.Add<AudioSource>();
         script.FrontLeftWheel = Wheel(truck);
         script.FrontRightWheel = Wheel(truck);
         script.RearLeftWheel = Wheel(truck);
@@ -331,19 +332,30 @@ public class TouchManagerTests
     }
 
     [Fact]
-    public void Sound_and_EngineSounds_start_from_the_prefs_and_Back_leaves_behind_the_overlay()
+    public void Sound_and_EngineSounds_start_from_the_prefs_EngineSounds_acts_on_the_running_engine_and_Back_leaves_behind_the_overlay()
     {
         PlayerPrefs.SetInt("EngineSounds", 0);
         PlayerPrefs.SetInt("ControlsPosition", 0);
-        var touch = Stage.Load(1, 1).touchManager;
+        var truck = Stage.Load(1, 1);
+        var touch = truck.touchManager;
         Assert.Equal(-60f, touch.ButtonDown.Get<RectTransform>().anchoredPosition.x);
         Assert.Same(touch.EngineSoundsOff, touch.ButtonEngineSounds.image.sprite);
         touch.Sound();
         Assert.False(Scene.Music);
         Assert.Equal(0, PlayerPrefs.GetInt("SoundOn", 1));
         Assert.Same(touch.SoundOff, touch.ButtonSound.image.sprite);
+        Host.Run(0.05f);
+        Assert.False(truck.EngineAudioSource.isPlaying);
         touch.EngineSounds();
         Assert.Equal(1, PlayerPrefs.GetInt("EngineSounds", 0));
+        Host.Run(0.05f);
+        Assert.True(truck.EngineAudioSource.isPlaying);
+        touch.EngineSounds();
+        Host.Run(0.05f);
+        Assert.False(truck.EngineAudioSource.isPlaying);
+        Scene.Press("f");
+        Host.Run(0.05f);
+        Assert.True(truck.EngineAudioSource.isPlaying);
         touch.BtnRatePressed();
         Assert.Equal(1, PlayerPrefs.GetInt("RateButtonPressed", 0));
 
