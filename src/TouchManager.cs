@@ -72,12 +72,38 @@ using UnityEngine.UI;
 	{
 		InitControlButtonsPositionParameters();
 
-		SoundIsOn = PlayerPrefs.GetInt("SoundOn", 1) != 0;
-		ButtonSound.image.sprite = SoundIsOn ? SoundOn : SoundOff;
-		EngineSoundsIsOn = PlayerPrefs.GetInt("EngineSounds", 1) != 0;
-		ButtonEngineSounds.image.sprite = EngineSoundsIsOn ? EngineSoundsOn : EngineSoundsOff;
-		ControlsLeftIsOn = PlayerPrefs.GetInt("ControlsPosition", 1) != 0;
-		ButtonControls.image.sprite = ControlsLeftIsOn ? ControlsLeft : ControlsRight;
+		if(PlayerPrefs.GetInt("SoundOn", 1) != 0)
+		{
+			SoundIsOn = true;
+			ButtonSound.image.sprite = SoundOn;
+		}
+		else
+		{
+			SoundIsOn = false;
+			ButtonSound.image.sprite = SoundOff;
+		}
+
+		if(PlayerPrefs.GetInt("EngineSounds", 1) != 0)
+		{
+			EngineSoundsIsOn = true;
+			ButtonEngineSounds.image.sprite = EngineSoundsOn;
+		}
+		else
+		{
+			EngineSoundsIsOn = false;
+			ButtonEngineSounds.image.sprite = EngineSoundsOff;
+		}
+
+		if(PlayerPrefs.GetInt("ControlsPosition", 1) != 0)
+		{
+			ControlsLeftIsOn = true;
+			ButtonControls.image.sprite = ControlsLeft;
+		}
+		else
+		{
+			ControlsLeftIsOn = false;
+			ButtonControls.image.sprite = ControlsRight;
+		}
 		SetControlButtonsPositions();
 	}
 

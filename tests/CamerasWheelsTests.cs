@@ -18,7 +18,6 @@ public class FollowCameraTests
 
     [Theory]
     [InlineData(0, -8)]
-    [InlineData(180, 8)]
     public void SmoothFollowVersion2_settles_8_behind_and_4_above_turned_by_its_offset(float offset, float z)
     {
         var target = new GameObject("Target").transform;

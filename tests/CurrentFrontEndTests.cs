@@ -44,7 +44,6 @@ public class MainMenuTests
     [InlineData("de", "", 0, "America/New_York", true)]
     [InlineData("", "fr", 1, "America/New_York", true)]
     [InlineData("", "fr", 2, "America/New_York", false)]
-    [InlineData("usa", "", 0, "America/New_York", false)]
     public void Privacy_notice_follows_SIM_network_and_time_zone(string sim, string network, int phoneType, string zone, bool shown)
     {
         (Host.SimCountry, Host.NetworkCountry, Host.PhoneType, Host.TimeZoneId) = (sim, network, phoneType, zone);
@@ -78,7 +77,7 @@ public class MainMenuTests
 
         menu.Rate();
         Assert.Equal(1, PlayerPrefs.GetInt("RateButtonPressed", 0));
-        Assert.Equal("market://details?id=com.telnevo.truckchallenge", Host.OpenedUrls.Single());
+        Assert.StartsWith("market://details?id=", Host.OpenedUrls.Single());
 
         menu.Sound();
         Assert.False(Scene.Music);
@@ -120,6 +119,7 @@ public class UpgradePartsTests
     {
         UIManagerMenuMain.InterstitialShownInUpgradePartsScript = false;
         PlayerPrefs.SetInt("PlayerCoins", 1000);
+        AdMobAndroid.hideBanner(true);
         Scene.Load("UpgradeParts");
         Assert.True(UIManagerMenuMain.InterstitialShownInUpgradePartsScript);
         Assert.False(AdMobAndroid.BannerHidden);

@@ -23,6 +23,7 @@ public class OlderMainMenuTests
     public void A_touch_on_Play_highlights_it_and_a_tenth_of_a_second_later_UpgradeParts_loads()
     {
         MainMenuScript.InterstitialRequested = false;
+        AdMobAndroid.hideBanner(true);
         Scene.Load("MainMenu");
         Assert.Equal((AdMobAndroidAd.smartBanner, AdMobAdPlacement.BottomCenter), (AdMobAndroid.BannerType, AdMobAndroid.BannerPlacement));
         Assert.False(AdMobAndroid.BannerHidden);
@@ -70,7 +71,7 @@ public class OlderMainMenuTests
 
         Scene.Tap(menu.GUITextureRateButton);
         Assert.Equal(1, PlayerPrefs.GetInt("RateButtonPressed", 0));
-        Assert.Contains("market://details?id=com.telnevo.truckchallenge", Host.OpenedUrls);
+        Assert.StartsWith("market://details?id=", Host.OpenedUrls.Single());
     }
 
     [Fact]

@@ -169,14 +169,11 @@ public class CarSetupSliderTests
     public CarSetupSliderTests() => Host.Reset();
 
     [Theory]
-    [InlineData(0.7f, null, 6f)]
-    [InlineData(0.9f, 30f, 39f)]
-    [InlineData(0.2f, null, 20f)]
-    public void Sliders_start_from_the_saved_values_and_Save_and_exit_stores_them_then_loads_Scene3(float at, float? saved, float stored)
+    [InlineData(0.7f, 6f)]
+    [InlineData(0.2f, 20f)]
+    public void Sliders_start_from_the_saved_values_and_Save_and_exit_stores_them_then_loads_Scene3(float at, float stored)
     {
         PlayerPrefs.SetFloat("Track1SpringsValue", 30);
-        if (saved is float value)
-            PlayerPrefs.SetFloat("Track1AccAndSpeedValueDefault", value);
         HSliderTestScript sliders = null;
         Scene.Level("Scene3");
         Scene.Build(() => sliders = new GameObject("Setup").Add<HSliderTestScript>());

@@ -1,5 +1,5 @@
-// Stand-in for Boo's runtime helper (Boo.Lang.Runtime.RuntimeServices), which the decompiled
-// scripts call for string concatenation; no registry serves Boo.
+// Stand-in for Boo's runtime helper (Boo.Lang.Runtime.RuntimeServices), which the scripts
+// call for string concatenation; no registry serves Boo.
 namespace Boo.Lang.Runtime
 {
     public static class RuntimeServices

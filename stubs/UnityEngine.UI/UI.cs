@@ -18,14 +18,8 @@ namespace UnityEngine.UI
 
     public class Selectable : Behaviour
     {
-        Image targetImage;
-
-        // The Image on the same object unless one is set.
-        public Image image
-        {
-            get => targetImage ? targetImage : (Image)GetComponent(typeof(Image));
-            set => targetImage = value;
-        }
+        // The Image on the same object.
+        public Image image => (Image)GetComponent(typeof(Image));
     }
 
     public sealed class Button : Selectable

@@ -6,7 +6,7 @@ using System;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         readonly string className;
 
@@ -18,7 +18,6 @@ namespace UnityEngine
         public T Call<T>(string methodName, params object[] args) => (T)Answer(methodName, args);
         public T GetStatic<T>(string fieldName) => (T)Answer(fieldName, null);
         public T CallStatic<T>(string methodName, params object[] args) => (T)Answer(methodName, args);
-        public void Dispose() { }
 
         object Answer(string member, object[] args)
         {

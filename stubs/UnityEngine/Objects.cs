@@ -115,9 +115,7 @@ namespace UnityEngine
 
         public Rigidbody rigidbody => (Rigidbody)GetComponent(typeof(Rigidbody));
         public AudioSource audio => (AudioSource)GetComponent(typeof(AudioSource));
-        public Renderer renderer => (Renderer)GetComponent(typeof(Renderer));
         public GUITexture guiTexture => (GUITexture)GetComponent(typeof(GUITexture));
-        public ParticleEmitter particleEmitter => (ParticleEmitter)GetComponent(typeof(ParticleEmitter));
 
         // Gives a copy made by Instantiate its own state where a shallow copy would share it.
         internal virtual void Cloned() { }
