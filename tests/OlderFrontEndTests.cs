@@ -49,8 +49,8 @@ public class OlderMainMenuTests
         Assert.Contains(Host.Drawn, d => d.Kind == "Window");
         Assert.Contains(Host.Drawn, d => d.Kind == "Label" && d.Content.StartsWith("Programming and design:"));
 
-        var close = Host.Drawn.Last(d => d.Content == "Close").Rect;
-        Scene.Touch(new Vector2(close.x + close.width / 2, Screen.height - close.y - close.height / 2));
+        var close = Scene.Middle("Close");
+        Scene.Touch(new Vector2(close.x, Screen.height - close.y));
         Assert.DoesNotContain(Host.Drawn, d => d.Kind == "Window");
     }
 

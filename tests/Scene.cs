@@ -66,11 +66,18 @@ static class Scene
         return new Vector2(at.x * Screen.width + 4, at.y * Screen.height - 4);
     }
 
+    // The middle of what the last frame drew with this text, in GUI space.
+    public static Vector2 Middle(string content)
+    {
+        var r = Host.Drawn.Last(d => d.Content == content).Rect;
+        return new Vector2(r.x + r.width / 2, r.y + r.height / 2);
+    }
+
     // Clicks the middle of what the last frame drew with this text.
     public static void Click(string content)
     {
-        var r = Host.Drawn.Last(d => d.Content == content).Rect;
-        Host.Click(r.x + r.width / 2, r.y + r.height / 2);
+        var at = Middle(content);
+        Host.Click(at.x, at.y);
         Host.Frame();
     }
 

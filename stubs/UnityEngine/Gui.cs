@@ -16,7 +16,7 @@ namespace UnityEngine
 
         public static int depth { get; set; }
 
-        static bool Clicked(Rect position) => Host.Press is Vector2 click && position.Holds(click - origin);
+        static bool Clicked(Rect position) => Host.click is Vector2 click && position.Holds(click - origin);
 
         public static bool Button(Rect position, string text) => Button(position, text, null);
 
@@ -37,7 +37,7 @@ namespace UnityEngine
         public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
         {
             if (Clicked(position))
-                value = leftValue + (Host.Press.Value.x - origin.x - position.x) / position.width * (rightValue - leftValue);
+                value = leftValue + (Host.click.Value.x - origin.x - position.x) / position.width * (rightValue - leftValue);
             Host.Draw("Slider", position, value.ToString("F1"));
             return value;
         }

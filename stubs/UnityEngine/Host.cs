@@ -130,6 +130,10 @@ namespace UnityEngine
             if (pendingLevel is int level)
                 LoadNow(level);
             Time.frameCount++;
+            // With no click set, a touch that began is the frame's mouse press in GUI space, as a
+            // phone's mouse simulation makes it.
+            click ??= Touches.Where(t => t.phase == TouchPhase.Began)
+                .Select(t => (Vector2?)new Vector2(t.position.x, Screen.height - t.position.y)).FirstOrDefault();
             var delta = Time.FrameDelta * Time.timeScale;
             Time.time += delta;
             foreach (var c in Live().ToList())
@@ -166,11 +170,6 @@ namespace UnityEngine
             keysDown.Clear();
             click = null;
         }
-
-        // The frame's mouse press in GUI space: the host's click, else a touch that began, as a
-        // phone's mouse simulation makes it.
-        internal static Vector2? Press => click ?? Touches.Where(t => t.phase == TouchPhase.Began)
-            .Select(t => (Vector2?)new Vector2(t.position.x, Screen.height - t.position.y)).FirstOrDefault();
 
         internal static int LevelIndex(string name) => levels.FindIndex(l => l.name == name);
 

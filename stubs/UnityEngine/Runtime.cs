@@ -42,7 +42,7 @@ namespace UnityEngine
         public static bool GetKey(string name) => Host.Keys.Contains(name) || Host.keysDown.Contains(name);
         public static bool GetKeyDown(string name) => Host.keysDown.Contains(name);
         public static float GetAxis(string axisName) => Host.Axes.TryGetValue(axisName, out var value) ? value : 0;
-        public static bool GetMouseButtonDown(int button) => button == 0 && Host.Press.HasValue;
+        public static bool GetMouseButtonDown(int button) => button == 0 && Host.click.HasValue;
     }
 
     public enum RuntimePlatform { OSXPlayer, WindowsPlayer, LinuxPlayer, Android }
