@@ -10,7 +10,7 @@ namespace UnityEngine
     {
         readonly string className;
 
-        internal AndroidJavaObject(string className, bool _)
+        internal AndroidJavaObject(string className)
         {
             this.className = className;
         }
@@ -24,11 +24,11 @@ namespace UnityEngine
             switch (className + "." + member)
             {
                 case "com.unity3d.player.UnityPlayer.currentActivity":
-                    return new AndroidJavaObject("android.app.Activity", true);
+                    return new AndroidJavaObject("android.app.Activity");
                 case "android.content.Context.TELEPHONY_SERVICE":
                     return "phone";
                 case "android.app.Activity.getSystemService" when (string)args[0] == "phone":
-                    return new AndroidJavaObject("android.telephony.TelephonyManager", true);
+                    return new AndroidJavaObject("android.telephony.TelephonyManager");
                 case "android.telephony.TelephonyManager.getSimCountryIso":
                     return Host.SimCountry;
                 case "android.telephony.TelephonyManager.getNetworkCountryIso":
@@ -38,7 +38,7 @@ namespace UnityEngine
                 case "android.telephony.TelephonyManager.PHONE_TYPE_CDMA":
                     return 2;
                 case "java.util.TimeZone.getDefault":
-                    return new AndroidJavaObject("java.util.TimeZone", true);
+                    return new AndroidJavaObject("java.util.TimeZone");
                 case "java.util.TimeZone.getID":
                     return Host.TimeZoneId;
                 default:
@@ -49,6 +49,6 @@ namespace UnityEngine
 
     public sealed class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) : base(className, true) { }
+        public AndroidJavaClass(string className) : base(className) { }
     }
 }
