@@ -15,6 +15,8 @@ namespace UnityEngine
     public static class Host
     {
         internal const float FixedStep = 0.02f;
+        // A type's own fields and methods, whatever their access.
+        const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
         static readonly List<GameObject> scene = new List<GameObject>();
         static readonly List<(string name, Action build)> levels = new List<(string, Action)>();
@@ -193,7 +195,7 @@ namespace UnityEngine
             loading = false;
         }
 
-        static IEnumerable<Component> Live() => scene.Where(g => !g.destroyed).SelectMany(g => g.components);
+        static IEnumerable<Component> Live() => Objects.SelectMany(g => g.components);
 
         static bool Runs(Component c) => !c.destroyed && c.awoken && c is Behaviour b && b.enabled && c.owner.activeInHierarchy;
 
@@ -256,9 +258,8 @@ namespace UnityEngine
         {
             if (messages.TryGetValue((type, name), out var found))
                 return found;
-            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
             for (var t = type; found is null && t != null && t.Assembly != typeof(Host).Assembly; t = t.BaseType)
-                found = t.GetMethods(flags).FirstOrDefault(m => m.Name == name);
+                found = t.GetMethods(Declared).FirstOrDefault(m => m.Name == name);
             return messages[(type, name)] = found;
         }
 
@@ -325,10 +326,10 @@ namespace UnityEngine
                 WakeTree(child.gameObject);
         }
 
-        internal static GameObject Find(string name) => scene.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.name == name);
+        internal static GameObject Find(string name) => Objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 
-        internal static Camera MainCamera() => (Camera)scene
-            .Where(g => !g.destroyed && g.activeInHierarchy && g.tag == "MainCamera")
+        internal static Camera MainCamera() => (Camera)Objects
+            .Where(g => g.activeInHierarchy && g.tag == "MainCamera")
             .Select(g => g.GetComponent(typeof(Camera))).FirstOrDefault(c => c);
 
         internal static void Destroy(Object obj)
@@ -393,9 +394,8 @@ namespace UnityEngine
         // Fields that point into the original now point into the copy, as Unity's Instantiate does.
         static void Remap(Component copy, Dictionary<Object, Object> map)
         {
-            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
             for (var t = copy.GetType(); t != typeof(Component); t = t.BaseType)
-                foreach (var field in t.GetFields(flags))
+                foreach (var field in t.GetFields(Declared))
                     if (field.GetValue(copy) is Object value && map.TryGetValue(value, out var mapped))
                         field.SetValue(copy, mapped);
         }
