@@ -368,6 +368,12 @@ public class Car4WheelScript : MonoBehaviour
                             // The angle from straight up is unsigned, 0 to 180. The sign of the
                             // change comes from which side of centre the finger is on.
                             NewRotationAngleInDegrees = Vector3.Angle(new Vector3(0, 1, 0), new Vector3(posX, posY, 0));
+                            // A new touch starts from its own finger angle, so the wheel turns on
+                            // from where it is instead of jumping.
+                            if (touches[i].phase == TouchPhase.Began)
+                            {
+                                PreviousRotationAngleInDegrees = NewRotationAngleInDegrees;
+                            }
                             if (posX > 0)
                             {
                                 RotationAngleInDegrees += NewRotationAngleInDegrees - PreviousRotationAngleInDegrees;
@@ -428,8 +434,7 @@ public class Car4WheelScript : MonoBehaviour
                 {
                     TextureWheelRotAngle = RotationAngleInDegrees;
                 }
-                // Released wheel eases back toward 0. Previous angle tracks it so that a new touch
-                // continues from the current angle.
+                // Released wheel eases back toward 0.
                 if (!(WheelTouched))
                 {
                     RotationAngleInDegrees = Mathf.Lerp(RotationAngleInDegrees, 0, RevertSpeed * Time.deltaTime);

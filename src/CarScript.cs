@@ -296,6 +296,8 @@ public class CarScript : UnityEngine.MonoBehaviour
 		}
 		if (this.Android)
 		{
+			// Braking lasts only while a pedal against the direction of travel is held.
+			this.IsBraking = false;
 			if (this.up)
 			{
 				if (this.CurrentSpeed < 0)

@@ -17,16 +17,15 @@ public class JukeBoxScript : MonoBehaviour
 
 	void Awake()
 	{
-		audioSource = (AudioSource)GameObject.Find ("JukeBox").GetComponent(typeof(AudioSource));
-		
 		// A later copy destroys itself, so the music already playing carries on without
-		// restarting.
+		// restarting, and the player stays the one kept.
 		if (instance != null && instance != this )
 		{
 			Destroy(this.gameObject);
 		}
 		else
 		{
+			audioSource = (AudioSource)GameObject.Find ("JukeBox").GetComponent(typeof(AudioSource));
 			instance = this;
 			DontDestroyOnLoad(this.gameObject);
 		}

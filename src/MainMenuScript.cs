@@ -196,7 +196,7 @@ public class MainMenuScript : MonoBehaviour
 					StartCoroutine("BlinkPlayGUIText");
 				}
 			}
-			else
+			else if (Input.touchCount == 1)
 				GUITextPlayButtonStillPressed = false;
 			
 			if(GUITextCredits.HitTest(touch.position))
@@ -208,7 +208,7 @@ public class MainMenuScript : MonoBehaviour
 					StartCoroutine("BlinkCreditsGUIText");
 				}
 			}
-			else
+			else if (Input.touchCount == 1)
 				GUITextCreditsButtonStillPressed = false;
 			
 			if(GUITextQuit.HitTest(touch.position))
@@ -220,7 +220,7 @@ public class MainMenuScript : MonoBehaviour
 					StartCoroutine("BlinkQuitGUIText");
 				}
 			}
-			else
+			else if (Input.touchCount == 1)
 				GUITextQuitButtonStillPressed = false;
 			
 			
@@ -232,11 +232,11 @@ public class MainMenuScript : MonoBehaviour
 					ChangeGUITextureSoundButton();
 				}
 			}
-			else
+			else if (Input.touchCount == 1)
 				GUITextureSoundButtonStillPressed = false;
 			
 			
-			if(GUITextureRateButton.HitTest(touch.position))
+			if(GUITextureRateButton.HitTest(touch.position) && touch.phase == TouchPhase.Began)
 			{
 				PlayerPrefs.SetInt("RateButtonPressed", 1);
 				Application.OpenURL("market://details?id=com.telnevo.truckchallenge");

@@ -75,6 +75,8 @@ public class PlayerCar_Script : MonoBehaviour
 
 	private bool right;
 
+	private float vertical;
+
 	private int LerpinKaantymisKerroin;
 
 	private int KaannoksenMaksimiKulma;
@@ -250,11 +252,16 @@ public class PlayerCar_Script : MonoBehaviour
 	public virtual void FixedUpdate()
 	{
 		bool active = true;
+		// A held on-screen pedal counts as the full axis, brake before gas and right before left.
+		vertical = down ? -1 : (up ? 1 : Input.GetAxis("Vertical"));
+		float horizontal = right ? 1 : (left ? -1 : Input.GetAxis("Horizontal"));
 		// Speed in km/h from the front left wheel alone: circumference (2πr metres) times rpm*60
 		// revolutions per hour, divided by 1000. With r = 0.4 and rpm = 300 this gives 2.513 * 18
 		// ≈ 45.2, which rounds to 45. It is negative when the wheel rolls backward.
 		CurrentSpeed = (2 * (float)Math.PI) * FrontLeftWheel.radius * (FrontLeftWheel.rpm * 60 / 1000);
 		CurrentSpeed = Mathf.Round(CurrentSpeed);
+		// The engine turns with the driven rear wheels through the gear that divides its torque below.
+		EngineRPM = (RearLeftWheel.rpm + RearRightWheel.rpm) / 2 / GearRatio[CurrentGear];
 		audio.pitch = Mathf.Abs(EngineRPM / MaxEngineRPM) + 1;
 		if (!(audio.pitch <= 2))
 		{
@@ -263,7 +270,7 @@ public class PlayerCar_Script : MonoBehaviour
 		// Braking means input against the direction of travel: moving forward with Vertical below
 		// zero, or moving backward with Vertical above zero. At a speed of exactly zero the car
 		// never counts as braking.
-		if ((!(CurrentSpeed <= 0) && Input.GetAxis("Vertical") < 0) || (!(CurrentSpeed >= 0) && !(Input.GetAxis("Vertical") <= 0)))
+		if ((!(CurrentSpeed <= 0) && vertical < 0) || (!(CurrentSpeed >= 0) && !(vertical <= 0)))
 		{
 			IsBraking = true;
 		}
@@ -279,8 +286,8 @@ public class PlayerCar_Script : MonoBehaviour
 			{
 				// CurrentGear must be a valid index into GearRatio, and that ratio must be
 				// nonzero. For example, 70 / 2 at full throttle gives 35.
-				RearLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * Input.GetAxis("Vertical");
-				RearRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * Input.GetAxis("Vertical");
+				RearLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * vertical;
+				RearRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * vertical;
 			}
 			else
 			{
@@ -308,20 +315,20 @@ public class PlayerCar_Script : MonoBehaviour
 		// for speeds of at least 35, so the division never sees zero or a negative speed.
 		if (!(CurrentSpeed >= TurningAmountProcent * MaxSpeed))
 		{
-			FrontLeftWheel.steerAngle = TurningAmount * Input.GetAxis("Horizontal");
-			FrontRightWheel.steerAngle = TurningAmount * Input.GetAxis("Horizontal");
+			FrontLeftWheel.steerAngle = TurningAmount * horizontal;
+			FrontRightWheel.steerAngle = TurningAmount * horizontal;
 		}
 		else
 		{
-			FrontLeftWheel.steerAngle = TurningAmount * Input.GetAxis("Horizontal") * (TurningAmountProcent * MaxSpeed / CurrentSpeed);
-			FrontRightWheel.steerAngle = TurningAmount * Input.GetAxis("Horizontal") * (TurningAmountProcent * MaxSpeed / CurrentSpeed);
+			FrontLeftWheel.steerAngle = TurningAmount * horizontal * (TurningAmountProcent * MaxSpeed / CurrentSpeed);
+			FrontRightWheel.steerAngle = TurningAmount * horizontal * (TurningAmountProcent * MaxSpeed / CurrentSpeed);
 		}
 	}
 
 	public virtual void setAccelerationEffects()
 	{
 		// Rear dust shows only below AccEffectLimit and with more than half throttle.
-		if (!(CurrentSpeed >= AccEffectLimit) && !(Input.GetAxis("Vertical") <= 0.5f))
+		if (!(CurrentSpeed >= AccEffectLimit) && !(vertical <= 0.5f))
 		{
 			LRAccDustPE.emit = true;
 			RRAccDustPE.emit = true;
@@ -361,7 +368,7 @@ public class PlayerCar_Script : MonoBehaviour
 				RRDustPE.emit = true;
 				IsGrounding = true;
 			}
-			if (IsGrounding == active)
+			if (IsGrounding == active && !BrakeAudioSource.isPlaying)
 			{
 				BrakeAudioSource.Play();
 			}

@@ -194,7 +194,7 @@ public class ResultsScript : MonoBehaviour
             //Time points total
             FinishedTime = PlayerPrefs.GetFloat("FinishedTime", 0.0f);
             //Time points
-        	int TimePoints = (int) Mathf.Min(200, 4000/FinishedTime * (1.0f + LevelNumber/10));
+        	int TimePoints = (int) Mathf.Min(200, 4000/FinishedTime * (1.0f + LevelNumber/10f));
     		GUITextTimePoints.text = "Time: " + FinishedTime.ToString("F2") + "       + " + TimePoints + " coins";
     		
             //New best time points total
@@ -274,7 +274,7 @@ public class ResultsScript : MonoBehaviour
     				ChangeGUITextureSoundButton();
     			}
     		}
-    		else
+    		else if (Input.touchCount == 1)
     		{
     			GUITextureSoundButtonStillPressed = false;
     		}
@@ -288,13 +288,13 @@ public class ResultsScript : MonoBehaviour
     				StartCoroutine(BlinkGUITextureContinueButton());
     			}
     		}
-    		else
+    		else if (Input.touchCount == 1)
     		{
     			GUITextureContinueButtonStillPressed = false;
     		}
     		
     		//RATE BUTTON
-    		if(GUITextureRateButton.HitTest(user_touch.position))
+    		if(GUITextureRateButton.HitTest(user_touch.position) && user_touch.phase == TouchPhase.Began)
     		{
     			PlayerPrefs.SetInt("RateButtonPressed", 1);
     			Application.OpenURL("market://details?id=com.telnevo.truckchallenge");

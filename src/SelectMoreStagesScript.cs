@@ -231,8 +231,8 @@ public class SelectMoreStagesScript : MonoBehaviour {
 	
 	public virtual void Update (){
 		// The StillPressed flags make a held finger toggle sound or start the back blink only
-		// once. With several touches, a touch outside a button clears that button's flag, so a
-		// held press can fire again.
+		// once. With several touches, a touch outside a button leaves the flags until all are
+		// lifted.
 		foreach(Touch touch in Input.touches){
 			if (GUITextureSoundButton.HitTest (touch.position)){
 				if (!GUITextureSoundButtonStillPressed)
@@ -241,7 +241,7 @@ public class SelectMoreStagesScript : MonoBehaviour {
 					ChangeGUITextureSoundButton ();
 				}
 			}
-			else{
+			else if (Input.touchCount == 1){
 				GUITextureSoundButtonStillPressed = false;
 			}
 			
@@ -251,7 +251,7 @@ public class SelectMoreStagesScript : MonoBehaviour {
 					StartCoroutine (BlinkGUITextureBackButton());
 				}
 			}
-			else{
+			else if (Input.touchCount == 1){
 				GUITextureBackButtonStillPressed = false;
 			}
 		

@@ -283,8 +283,8 @@ public class SelectStageScript : MonoBehaviour
 		foreach(Touch T in Input.touches)
 		{
 			// The StillPressed flags turn a held touch into a single press. The action fires on
-			// the first frame the touch is over the button and not again until the touch leaves it
-			// or all touches end.
+			// the first frame the touch is over the button and not again until a lone touch leaves
+			// it or all touches end.
 			if (GUITextureSoundButton.HitTest(T.position) == true)
 			{
 				if (GUITextureSoundButtonStillPressed == false)
@@ -293,7 +293,7 @@ public class SelectStageScript : MonoBehaviour
 					ChangeGUITextureSoundButton();
 				}
 			}
-			else
+			else if (Input.touchCount == 1)
 			{
 				GUITextureSoundButtonStillPressed = false;
 			}
@@ -308,7 +308,7 @@ public class SelectStageScript : MonoBehaviour
 					StartCoroutine("BlinkGUITextureBackButton");
 				}
 			}
-			else
+			else if (Input.touchCount == 1)
 			{
 				GUITextureBackButtonStillPressed = false;
 			}
@@ -321,7 +321,7 @@ public class SelectStageScript : MonoBehaviour
 					StartCoroutine("BlinkGUITextureMoreButton");
 				}
 			}
-			else
+			else if (Input.touchCount == 1)
 			{
 				GUITextureMoreButtonStillPressed = false;
 			}

@@ -173,7 +173,7 @@ public class SelectTruckScript: MonoBehaviour
 		Touch[] myTouches = Input.touches;
 		
 		// Each flag latches the button, so a held finger fires the action only on the first frame
-		// of contact. It fires again only after the touch leaves the button or all touches end.
+		// of contact. It fires again only after a lone touch leaves the button or all touches end.
 		while (i < myTouches.Length)
 		{
 			if (GUITextureSoundButton.HitTest (myTouches[i].position))
@@ -185,7 +185,7 @@ public class SelectTruckScript: MonoBehaviour
 					ChangeGUITextureSoundButton();
 				}
 			}
-			else
+			else if (Input.touchCount == 1)
 				GUITextureSoundButtonStillPressed = false;
 			
 			
@@ -198,7 +198,7 @@ public class SelectTruckScript: MonoBehaviour
 					StartCoroutine (BlinkGUITextureBackButton());
 				}
 			}
-			else
+			else if (Input.touchCount == 1)
 				GUITextureBackButtonStillPressed = false;
 
 			if (GUITextureMoreButton.HitTest (myTouches[i].position))
@@ -210,7 +210,7 @@ public class SelectTruckScript: MonoBehaviour
 					StartCoroutine (BlinkGUITextureMoreButton());
 				}
 			}
-			else
+			else if (Input.touchCount == 1)
 				GUITextureMoreButtonStillPressed = false;
 
 			i++;

@@ -90,10 +90,10 @@ public class UIManagerResults : MonoBehaviour {
 			
 			float FinishedTime = PlayerPrefs.GetFloat ("FinishedTime", 0);
 			
-			// LevelNumber / 10 is integer division, so the multiplier is 1 for levels 1–9 and 2
-			// for 10–19. For example, 40 s on level 3 gives 4000 / 40 × 1 = 100, and the result is
-			// capped at 200. A zero time gives an infinite quotient, which Min caps at 200.
-			int TimePoints = (int)Mathf.Min (200, 4000 / FinishedTime * (1 + (LevelNumber / 10)));
+			// Each level adds a tenth to the multiplier. For example, 40 s on level 3 gives
+			// 4000 / 40 × 1.3 = 130, and the result is capped at 200. A zero time gives an infinite
+			// quotient, which Min caps at 200.
+			int TimePoints = (int)Mathf.Min (200, 4000 / FinishedTime * (1 + (LevelNumber / 10f)));
 			
 			TextTimePoints.text = "Time: " + FinishedTime.ToString ("F2");
 			TextTimePointsValue.text = "+ " + TimePoints;

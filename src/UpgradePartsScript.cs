@@ -163,8 +163,8 @@ public class UpgradePartsScript : MonoBehaviour
 
     /// <summary>
     /// Each button acts once per press: the StillPressed flag is raised on the first frame a touch
-    /// hits it and cleared when a touch misses it or no touches remain, so holding a finger down
-    /// does not repeat the action every frame.
+    /// hits it and cleared when the only touch misses it or no touches remain, so holding a finger
+    /// down does not repeat the action every frame, whatever other fingers touch.
     /// </summary>
     public virtual void Update()
     {
@@ -182,17 +182,14 @@ public class UpgradePartsScript : MonoBehaviour
                     this.ChangeGUITextureSoundButton();
                 }
             }
-            else
+            else if (Input.touchCount == 1)
             {
-                // With several touches, a later touch that misses clears the flag set by an
-                // earlier one in the same frame, which can let the button fire again next frame.
                 this.GUITextureSoundButtonStillPressed = false;
             }
-            bool rateButtonHit = this.GUITextureRateButton.HitTest(touch.position);
+            bool rateButtonHit = this.GUITextureRateButton.HitTest(touch.position) && touch.phase == TouchPhase.Began;
             if (rateButtonHit)
             {
-                // Unlike the other buttons this has no press latch, so it records the press and
-                // opens the store page on every frame the touch stays on it.
+                // Only the frame a touch begins on it counts, so a held finger opens the store once.
                 PlayerPrefs.SetInt("RateButtonPressed", 1);
                 Application.OpenURL("market://details?id=com.telnevo.truckchallenge");
             }
@@ -206,7 +203,7 @@ public class UpgradePartsScript : MonoBehaviour
                     this.StartCoroutine(this.BlinkGUITextureEngineBuyButton());
                 }
             }
-            else
+            else if (Input.touchCount == 1)
             {
                 this.GUITextureEngineBuyButtonStillPressed = false;
             }
@@ -220,7 +217,7 @@ public class UpgradePartsScript : MonoBehaviour
                     this.StartCoroutine(this.BlinkGUITextureSpringsBuyButton());
                 }
             }
-            else
+            else if (Input.touchCount == 1)
             {
                 this.GUITextureSpringsBuyButtonStillPressed = false;
             }
@@ -234,7 +231,7 @@ public class UpgradePartsScript : MonoBehaviour
                     this.StartCoroutine(this.BlinkGUITextureTiresBuyButton());
                 }
             }
-            else
+            else if (Input.touchCount == 1)
             {
                 this.GUITextureTiresBuyButtonStillPressed = false;
             }
@@ -248,7 +245,7 @@ public class UpgradePartsScript : MonoBehaviour
                     this.StartCoroutine(this.BlinkGUITextureBackButton());
                 }
             }
-            else
+            else if (Input.touchCount == 1)
             {
                 this.GUITextureBackButtonStillPressed = false;
             }
@@ -262,7 +259,7 @@ public class UpgradePartsScript : MonoBehaviour
                     this.StartCoroutine(this.BlinkGUITextureContinueButton());
                 }
             }
-            else
+            else if (Input.touchCount == 1)
             {
                 this.GUITextureContinueButtonStillPressed = false;
             }

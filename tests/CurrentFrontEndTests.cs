@@ -307,18 +307,18 @@ public class ResultsTests
     }
 
     [Fact]
-    public void Delivered_in_40s_on_level_3_with_a_best_time_and_250_of_distance_adds_325_coins()
+    public void Delivered_in_40s_on_level_3_with_a_best_time_and_250_of_distance_adds_355_coins()
     {
         PlayerPrefs.SetInt("PlayerCoins", 50);
         Run(1, 40, 3, 1, 250);
         Scene.Load("Results");
         Assert.Equal("All cargo delivered!", results.TextResults.text);
         Assert.Equal("Time: 40.00", results.TextTimePoints.text);
-        Assert.Equal("+ 100", results.TextTimePointsValue.text);
+        Assert.Equal("+ 130", results.TextTimePointsValue.text);
         Assert.Equal("+ 100", results.TextNewBestTimePointsValue.text);
         Assert.Equal("+ 125", results.TextDistancePointsValue.text);
-        Assert.Equal("375", results.TextCoinsNowValue.text);
-        Assert.Equal(375, PlayerPrefs.GetInt("PlayerCoins", 0));
+        Assert.Equal("405", results.TextCoinsNowValue.text);
+        Assert.Equal(405, PlayerPrefs.GetInt("PlayerCoins", 0));
         Assert.Equal(0, PlayerPrefs.GetInt("CargoArrived", 1));
         Assert.Equal(0, PlayerPrefs.GetFloat("FinishedTime", 1));
         Assert.Equal(0, PlayerPrefs.GetInt("NewBestTime", 1));

@@ -221,6 +221,11 @@ public class TouchDrivingTests
         Host.Touches.Clear();
         Host.Frame();
         Assert.Equal(0.6875f, truck.TurningRatio, 3);
+        Host.Touches.Add(new Touch { position = centre + new Vector2(100, 0) });
+        Host.Frame();
+        Assert.Equal(0.6875f, truck.TurningRatio, 3);
+
+        Host.Touches.Clear();
         Host.Run(2);
         Assert.InRange(truck.TurningRatio, 0, 0.01f);
     }

@@ -136,11 +136,14 @@ public class OlderUpgradePartsTests
     }
 
     [Fact]
-    public void Back_and_Continue_load_after_their_blink_and_Sound_and_Rate_act()
+    public void Back_and_Continue_load_after_their_blink_and_Sound_and_Rate_act_once_while_held()
     {
         Scene.Load("UpgradeParts");
-        Scene.Tap(shop.GUITextureSoundButton);
+        Host.Touches.Add(new Touch { position = Scene.Centre(shop.GUITextureSoundButton) });
+        Host.Touches.Add(new Touch { position = new Vector2(5, 5) });
+        Host.Run(0.1f);
         Assert.Equal(0, PlayerPrefs.GetInt("SoundOn", 1));
+        Host.Touches.Clear();
         Scene.Tap(shop.GUITextureRateButton);
         Assert.Equal(1, PlayerPrefs.GetInt("RateButtonPressed", 0));
         Scene.Tap(shop.GUITextureBackButton);
@@ -234,7 +237,7 @@ public class OlderResultsTests
     }
 
     [Fact]
-    public void Delivered_in_40s_on_level_3_with_a_best_time_and_250_of_distance_adds_325_coins()
+    public void Delivered_in_40s_on_level_3_with_a_best_time_and_250_of_distance_adds_355_coins()
     {
         PlayerPrefs.SetInt("CargoArrived", 1);
         PlayerPrefs.SetFloat("FinishedTime", 40);
@@ -243,10 +246,10 @@ public class OlderResultsTests
         PlayerPrefs.SetFloat("DistanceTravelledWithCargo", 250);
         Scene.Load("Results");
         Assert.Equal("Excellent, all cargo was delivered!", results.GUITextResultsText.text);
-        Assert.Equal("Time: 40.00       + 100 coins", results.GUITextTimePoints.text);
+        Assert.Equal("Time: 40.00       + 130 coins", results.GUITextTimePoints.text);
         Assert.Equal("New best time!    + 100 coins", results.GUITextNewBestTimePoints.text);
         Assert.Equal("Distance: 250     + 125 coins", results.GUITextDistanceTravelledWithCargoPoints.text);
-        Assert.Equal("Coins now:    325", results.GUITextCoinsNow.text);
+        Assert.Equal("Coins now:    355", results.GUITextCoinsNow.text);
         Assert.Equal(0, PlayerPrefs.GetInt("CargoArrived", 1));
         Assert.Equal(0, PlayerPrefs.GetFloat("DistanceTravelledWithCargo", 1));
 

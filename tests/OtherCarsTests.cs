@@ -64,7 +64,7 @@ public class CarScriptTests
     }
 
     [Fact]
-    public void With_Android_set_the_touch_pedals_drive_instead_of_the_axes()
+    public void With_Android_set_the_touch_pedals_drive_instead_of_the_axes_and_brake_only_while_held()
     {
         Scene.Build(() =>
         {
@@ -85,6 +85,14 @@ public class CarScriptTests
         Host.Touches.Clear();
         Host.Run(0.1f);
         Rear(0);
+
+        car.FrontLeftWheel.rpm = 100;
+        Host.Touches.Add(new Touch { position = Scene.Centre(car.brakeButton) });
+        Host.Run(0.1f);
+        Assert.All(car.WheelColliders, w => Assert.Equal(70, w.brakeTorque));
+        Host.Touches.Clear();
+        Host.Run(0.1f);
+        Assert.All(car.WheelColliders, w => Assert.Equal(0, w.brakeTorque));
     }
 }
 
@@ -136,7 +144,7 @@ public class PlayerCarTests
     }
 
     [Fact]
-    public void Throttle_drives_the_rear_wheels_through_the_gear_and_pulling_back_brakes_with_dust_and_sound()
+    public void Throttle_drives_the_rear_wheels_through_the_gear_and_pulling_back_brakes_with_dust_and_sound_and_the_gas_pedal_drives_too()
     {
         var brakeSound = (AudioSource)car.gameObject.GetComponentsInChildren(typeof(AudioSource)).Last();
         Host.Axes["Vertical"] = 1;
@@ -161,6 +169,12 @@ public class PlayerCarTests
         Host.Run(0.1f);
         Assert.Equal(0, car.FrontLeftWheel.brakeTorque);
         Assert.False(Dust("CarRengasEtuVasenDust").emit);
+
+        car.FrontLeftWheel.rpm = 0;
+        GameObject.Find("GasPedal").guiTexture.pixelInset = new Rect(0, 0, 50, 50);
+        Host.Touches.Add(new Touch { position = new Vector2(25, 25) });
+        Host.Run(0.1f);
+        Assert.Equal(35, car.RearLeftWheel.motorTorque);
     }
 }
 
