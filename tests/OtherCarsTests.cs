@@ -170,7 +170,6 @@ public class PlayerCarTests
         Assert.Equal(0, car.FrontLeftWheel.brakeTorque);
         Assert.False(Dust("CarRengasEtuVasenDust").emit);
 
-        car.FrontLeftWheel.rpm = 0;
         GameObject.Find("GasPedal").guiTexture.pixelInset = new Rect(0, 0, 50, 50);
         Host.Touches.Add(new Touch { position = new Vector2(25, 25) });
         Host.Run(0.1f);
