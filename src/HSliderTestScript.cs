@@ -80,9 +80,9 @@ public class HSliderTestScript : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Redrawn every GUI event. On save, an AccAndSpeed value of 50 or more is stored as value/10
-	/// plus the saved "AccAndSpeedValueDefault", or -1 if none is saved. So 70 with nothing saved
-	/// becomes 6, while values under 50 are stored unchanged.
+	/// Redrawn every GUI event. On save, the sliders keep their own values, and the initial top speed
+	/// for an AccAndSpeed value of 50 or more is value/10 plus the saved "AccAndSpeedValueDefault",
+	/// or -1 if none is saved. So 70 with nothing saved gives 6, while values under 50 pass unchanged.
 	/// </summary>
 	void OnGUI()
 	{
@@ -127,9 +127,10 @@ public class HSliderTestScript : MonoBehaviour
 		if(GUI.Button(new Rect(sw/2-sw*0.2f/2,sh*0.8f, sw*0.2f, sh*0.1f), "Save and exit"))
 		{
 			// For the VehicleController to set initial top speed value.
+			float initialTopSpeed = HSliderAccAndSpeedValue;
 			if(HSliderAccAndSpeedValue >= 50)
-				HSliderAccAndSpeedValue = HSliderAccAndSpeedValue/10f + PlayerPrefs.GetFloat(TrackName+"AccAndSpeedValueDefault", -1);
-			
+				initialTopSpeed = HSliderAccAndSpeedValue/10f + PlayerPrefs.GetFloat(TrackName+"AccAndSpeedValueDefault", -1);
+			PlayerPrefs.SetFloat(TrackName+"InitialTopSpeed", initialTopSpeed);
 			
 			// Save the slider values into PlayerPrefs for each track.
 			PlayerPrefs.SetFloat(TrackName+"AccAndSpeedValue", HSliderAccAndSpeedValue);

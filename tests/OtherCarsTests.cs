@@ -195,11 +195,13 @@ public class CarSetupSliderTests
         Host.Click(160 + at * 480, 144);
         Host.Frame();
         Scene.Click("Save and exit");
-        Assert.Equal(stored, PlayerPrefs.GetFloat("Track1AccAndSpeedValue", 0), 3);
+        Assert.Equal(stored, PlayerPrefs.GetFloat("Track1InitialTopSpeed", 0), 3);
         Assert.Equal(30, PlayerPrefs.GetFloat("Track1SpringsValue", 0));
         Assert.Equal(50, PlayerPrefs.GetFloat("Track1GripValue", 0));
         Host.Frame();
         Assert.Equal("Scene3", Scene.Loaded);
+        Scene.Build(() => sliders = new GameObject("Setup").Add<HSliderTestScript>());
+        Assert.Equal(at * 100, sliders.HSliderAccAndSpeedValue, 3);
     }
 }
 
