@@ -12,17 +12,17 @@ public class Car4WheelScript : MonoBehaviour
     public WheelCollider RearLeftWheel = null;
     public WheelCollider RearRightWheel = null;
     public WheelCollider[] WheelColliders = null;
-    float TopSpeed = (float)0;
-    float EngineTorque = (float)0;
-    float CenterOfMass = (float)0;
-    float MaxBrakeTorque = (float)0;
-    float MaxBackWardSpeed = (float)0;
-    float TurningAmount = (float)0;
-    float TurningAmountProcent = (float)0;
-    float LerpinKaantymisKerroin = (float)0;
+    float TopSpeed = 0;
+    float EngineTorque = 0;
+    float CenterOfMass = 0;
+    float MaxBrakeTorque = 0;
+    float MaxBackWardSpeed = 0;
+    float TurningAmount = 0;
+    float TurningAmountProcent = 0;
+    float LerpinKaantymisKerroin = 0;
     public int KaannoksenMaksimiKulma = 0;
-    float CurrentSpeed = (float)0;
-    public float DistanceTravelledWithCargo = (float)0;
+    float CurrentSpeed = 0;
+    public float DistanceTravelledWithCargo = 0;
     bool IsBraking = false;
     public List<GUITexture> listAllGts = new List<GUITexture>();
     public Text txtStageTime = null;
@@ -51,9 +51,9 @@ public class Car4WheelScript : MonoBehaviour
     bool down = false;
     bool left = false;
     bool right = false;
-    float StartTime = (float)0;
-    float StopTime = (float)0;
-    public float CurrentLapTime = (float)0;
+    float StartTime = 0;
+    float StopTime = 0;
+    public float CurrentLapTime = 0;
     ParticleEmitter LFDustPE = null;
     ParticleEmitter RFDustPE = null;
     ParticleEmitter LRDustPE = null;
@@ -79,35 +79,35 @@ public class Car4WheelScript : MonoBehaviour
     Texture MatCarTextureNormal = null;
     Texture MatCarTextureBraking = null;
     GameObject cameraTarget = null;
-    float sw = (float)0;
-    float sh = (float)0;
+    float sw = 0;
+    float sh = 0;
     public Texture2D TextureWheel = null;
     public GUITexture GUITextureWheel = null;
     public GUITexture GUITextureWheelHelper = null;
-    public float GUITextureWheelWidthInPixels = (float)0;
-    public float GUITextureWheelHeightInPixels = (float)0;
-    public float GUITextureWheelWidthHalfInPixels = (float)0;
-    public float GUITextureWheelHeightHalfInPixels = (float)0;
-    public float GUITextureWheelPosXInPixels = (float)0;
-    public float GUITextureWheelPosYInPixels = (float)0;
-    float TextureWheelRotAngle = (float)0;
+    public float GUITextureWheelWidthInPixels = 0;
+    public float GUITextureWheelHeightInPixels = 0;
+    public float GUITextureWheelWidthHalfInPixels = 0;
+    public float GUITextureWheelHeightHalfInPixels = 0;
+    public float GUITextureWheelPosXInPixels = 0;
+    public float GUITextureWheelPosYInPixels = 0;
+    float TextureWheelRotAngle = 0;
     Vector2 pivotPoint;
     public bool WheelTouched = false;
     public int SteeringMode = 0;
-    public float TurningRatio = (float)0;
-    public float NewRotationAngleInDegrees = (float)0;
-    public float RotationAngleInDegrees = (float)0;
-    public float PreviousRotationAngleInDegrees = (float)0;
-    public float MaximumAngle = (float)0;
-    public float RevertSpeed = (float)0;
-    float posX = (float)0;
-    float posY = (float)0;
+    public float TurningRatio = 0;
+    public float NewRotationAngleInDegrees = 0;
+    public float RotationAngleInDegrees = 0;
+    public float PreviousRotationAngleInDegrees = 0;
+    public float MaximumAngle = 0;
+    public float RevertSpeed = 0;
+    float posX = 0;
+    float posY = 0;
     bool CamStayAtAngle = false;
     bool StartlineCrossed = false;
     bool FinishlineCrossed = false;
-    public float CurrentStageTime = (float)0;
-    public float PreviousStageTime = (float)0;
-    public float FinishedTime = (float)0;
+    public float CurrentStageTime = 0;
+    public float PreviousStageTime = 0;
+    public float FinishedTime = 0;
     WheelHit hitApu3;
     
     public virtual void OnGUI()
@@ -1153,14 +1153,14 @@ public class Car4WheelScript : MonoBehaviour
         // until the next physics step.
         int slowMotorTorque = 20;
         int slowBrakeTorque = 40;
-        FrontLeftWheel.motorTorque = (float)slowMotorTorque;
-        FrontRightWheel.motorTorque = (float)slowMotorTorque;
-        RearLeftWheel.motorTorque = (float)slowMotorTorque;
-        RearRightWheel.motorTorque = (float)slowMotorTorque;
-        FrontLeftWheel.brakeTorque = (float)slowBrakeTorque;
-        FrontRightWheel.brakeTorque = (float)slowBrakeTorque;
-        RearLeftWheel.brakeTorque = (float)slowBrakeTorque;
-        RearRightWheel.brakeTorque = (float)slowBrakeTorque;
+        FrontLeftWheel.motorTorque = slowMotorTorque;
+        FrontRightWheel.motorTorque = slowMotorTorque;
+        RearLeftWheel.motorTorque = slowMotorTorque;
+        RearRightWheel.motorTorque = slowMotorTorque;
+        FrontLeftWheel.brakeTorque = slowBrakeTorque;
+        FrontRightWheel.brakeTorque = slowBrakeTorque;
+        RearLeftWheel.brakeTorque = slowBrakeTorque;
+        RearRightWheel.brakeTorque = slowBrakeTorque;
     }
     
     public virtual void FixedUpdate()
@@ -1274,10 +1274,10 @@ public class Car4WheelScript : MonoBehaviour
         // fully released on each step.
         if (IsBraking)
         {
-            FrontLeftWheel.motorTorque = (float)0;
-            FrontRightWheel.motorTorque = (float)0;
-            RearLeftWheel.motorTorque = (float)0;
-            RearRightWheel.motorTorque = (float)0;
+            FrontLeftWheel.motorTorque = 0;
+            FrontRightWheel.motorTorque = 0;
+            RearLeftWheel.motorTorque = 0;
+            RearRightWheel.motorTorque = 0;
             FrontLeftWheel.brakeTorque = MaxBrakeTorque;
             FrontRightWheel.brakeTorque = MaxBrakeTorque;
             RearLeftWheel.brakeTorque = MaxBrakeTorque;
@@ -1285,28 +1285,28 @@ public class Car4WheelScript : MonoBehaviour
         }
         else
         {
-            FrontLeftWheel.brakeTorque = (float)0;
-            FrontRightWheel.brakeTorque = (float)0;
-            RearLeftWheel.brakeTorque = (float)0;
-            RearRightWheel.brakeTorque = (float)0;
+            FrontLeftWheel.brakeTorque = 0;
+            FrontRightWheel.brakeTorque = 0;
+            RearLeftWheel.brakeTorque = 0;
+            RearRightWheel.brakeTorque = 0;
         }
         // Above 30 km/h forward or below -30 km/h, drive torque is removed but braking remains.
         if (CurrentSpeed > TopSpeed || !(CurrentSpeed >= MaxBackWardSpeed))
         {
-            FrontLeftWheel.motorTorque = (float)0;
-            FrontRightWheel.motorTorque = (float)0;
-            RearLeftWheel.motorTorque = (float)0;
-            RearRightWheel.motorTorque = (float)0;
+            FrontLeftWheel.motorTorque = 0;
+            FrontRightWheel.motorTorque = 0;
+            RearLeftWheel.motorTorque = 0;
+            RearRightWheel.motorTorque = 0;
         }
         // With no pedal held there is neither drive nor braking, so the transporter rolls freely
         // under drag.
         if (!(up) && !(down))
         {
             IsBraking = false;
-            FrontLeftWheel.motorTorque = (float)0;
-            FrontRightWheel.motorTorque = (float)0;
-            RearLeftWheel.motorTorque = (float)0;
-            RearRightWheel.motorTorque = (float)0;
+            FrontLeftWheel.motorTorque = 0;
+            FrontRightWheel.motorTorque = 0;
+            RearLeftWheel.motorTorque = 0;
+            RearRightWheel.motorTorque = 0;
         }
         // In wheel mode left and right are never set on Android. This blend then runs every step,
         // pulling the angle set above 15 % toward 0.

@@ -215,19 +215,19 @@ public class CarScript : UnityEngine.MonoBehaviour
 				UnityEngine.Touch touch = touches[i];
 				if (!this.up)
 				{
-					this.up = this.gasButton.HitTest((UnityEngine.Vector3)touch.position);
+					this.up = this.gasButton.HitTest(touch.position);
 				}
 				if (!this.down)
 				{
-					this.down = this.brakeButton.HitTest((UnityEngine.Vector3)touch.position);
+					this.down = this.brakeButton.HitTest(touch.position);
 				}
 				if (!this.left)
 				{
-					this.left = this.leftButton.HitTest((UnityEngine.Vector3)touch.position);
+					this.left = this.leftButton.HitTest(touch.position);
 				}
 				if (!this.right)
 				{
-					this.right = this.rightButton.HitTest((UnityEngine.Vector3)touch.position);
+					this.right = this.rightButton.HitTest(touch.position);
 				}
 			}
 		}

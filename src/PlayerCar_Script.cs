@@ -117,9 +117,9 @@ public class PlayerCar_Script : MonoBehaviour
 
 	public PlayerCar_Script()
 	{
-		EngineTorque = (float)70;
-		MaxEngineRPM = (float)3000;
-		MinEngineRPM = (float)1000;
+		EngineTorque = 70;
+		MaxEngineRPM = 3000;
+		MinEngineRPM = 1000;
 		MaxSpeed = 50;
 		MaxBrakeTorque = 40;
 		TurningAmount = 20;
@@ -214,7 +214,7 @@ public class PlayerCar_Script : MonoBehaviour
 		BrakeAudioSource.loop = true;
 		BrakeAudioSource.volume = 0.9f;
 		// This lowers the physics centre of mass below the computed one.
-		rigidbody.centerOfMass = rigidbody.centerOfMass + new Vector3((float)0, vehicleCenterOfMass, (float)0);
+		rigidbody.centerOfMass = rigidbody.centerOfMass + new Vector3(0, vehicleCenterOfMass, 0);
 	}
 
 	public virtual void Update()
@@ -291,18 +291,18 @@ public class PlayerCar_Script : MonoBehaviour
 			}
 			else
 			{
-				RearLeftWheel.motorTorque = (float)0;
-				RearRightWheel.motorTorque = (float)0;
+				RearLeftWheel.motorTorque = 0;
+				RearRightWheel.motorTorque = 0;
 			}
-			FrontLeftWheel.brakeTorque = (float)0;
-			FrontRightWheel.brakeTorque = (float)0;
-			RearLeftWheel.brakeTorque = (float)0;
-			RearRightWheel.brakeTorque = (float)0;
+			FrontLeftWheel.brakeTorque = 0;
+			FrontRightWheel.brakeTorque = 0;
+			RearLeftWheel.brakeTorque = 0;
+			RearRightWheel.brakeTorque = 0;
 		}
 		else if (IsBraking == active)
 		{
-			RearLeftWheel.motorTorque = (float)0;
-			RearRightWheel.motorTorque = (float)0;
+			RearLeftWheel.motorTorque = 0;
+			RearRightWheel.motorTorque = 0;
 			FrontLeftWheel.brakeTorque = MaxBrakeTorque;
 			FrontRightWheel.brakeTorque = MaxBrakeTorque;
 			RearLeftWheel.brakeTorque = MaxBrakeTorque;

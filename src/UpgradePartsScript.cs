@@ -119,45 +119,45 @@ public class UpgradePartsScript : MonoBehaviour
     public virtual void CreateEngineText()
     {
         int playerEngineLevel = PlayerPrefs.GetInt("PlayerEngineLevel", 1);
-        this.GUITextEngine.text = (RuntimeServices.op_Addition(RuntimeServices.op_Addition("Engine (level ", (object)playerEngineLevel), "/10)"));
+        this.GUITextEngine.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Engine (level ", playerEngineLevel), "/10)");
         bool maxEngineLevelReached = playerEngineLevel >= 10;
         if (maxEngineLevelReached)
         {
-            this.GUITextEngineText.text = ("  - max engine level!");
+            this.GUITextEngineText.text = "  - max engine level!";
         }
         else
         {
-            this.GUITextEngineText.text = (RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("  - level ", (object)(playerEngineLevel + 1)), ", cost "), (object)((playerEngineLevel + 1) * this.LevelCostMultiplierEngine)));
+            this.GUITextEngineText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("  - level ", playerEngineLevel + 1), ", cost "), (playerEngineLevel + 1) * this.LevelCostMultiplierEngine);
         }
     }
 
     public virtual void CreateSpringsText()
     {
         int playerSpringsLevel = PlayerPrefs.GetInt("PlayerSpringsLevel", 1);
-        this.GUITextSprings.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Springs (level ", (object)playerSpringsLevel), "/10)");
+        this.GUITextSprings.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Springs (level ", playerSpringsLevel), "/10)");
         bool maxSpringsLevelReached = playerSpringsLevel >= 10;
         if (maxSpringsLevelReached)
         {
-            this.GUITextSpringsText.text = ("  - max springs level!");
+            this.GUITextSpringsText.text = "  - max springs level!";
         }
         else
         {
-            this.GUITextSpringsText.text = (RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("  - level ", (object)(playerSpringsLevel + 1)), ", cost "), (object)((playerSpringsLevel + 1) * this.LevelCostMultiplierSprings)));
+            this.GUITextSpringsText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("  - level ", playerSpringsLevel + 1), ", cost "), (playerSpringsLevel + 1) * this.LevelCostMultiplierSprings);
         }
     }
 
     public virtual void CreateTiresText()
     {
         int playerTiresLevel = PlayerPrefs.GetInt("PlayerTiresLevel", 1);
-        this.GUITextTires.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Tires (level ", (object)playerTiresLevel), "/10)");
+        this.GUITextTires.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Tires (level ", playerTiresLevel), "/10)");
         bool maxTiresLevelReached = playerTiresLevel >= 10;
         if (maxTiresLevelReached)
         {
-            this.GUITextTiresText.text = ("  - max tires level!");
+            this.GUITextTiresText.text = "  - max tires level!";
         }
         else
         {
-            this.GUITextTiresText.text = (RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("  - level ", (object)(playerTiresLevel + 1)), ", cost "), (object)((playerTiresLevel + 1) * this.LevelCostMultiplierTires)));
+            this.GUITextTiresText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("  - level ", playerTiresLevel + 1), ", cost "), (playerTiresLevel + 1) * this.LevelCostMultiplierTires);
         }
     }
 
@@ -318,7 +318,7 @@ public class UpgradePartsScript : MonoBehaviour
         bool maxEngineLevelReached = playerEngineLevel >= 10;
         if (maxEngineLevelReached)
         {
-            this.GUITextEngineUpgradeNotice.text = (" Max engine level!");
+            this.GUITextEngineUpgradeNotice.text = " Max engine level!";
         }
         else
         {
@@ -342,11 +342,11 @@ public class UpgradePartsScript : MonoBehaviour
                 if (NewEngineLevel == 11)
                 {
                     NewEngineLevel = 10;
-                    this.GUITextEngineUpgradeNotice.text = (" Max engine level!");
+                    this.GUITextEngineUpgradeNotice.text = " Max engine level!";
                 }
                 else
                 {
-                    this.GUITextEngineUpgradeNotice.text = (" Upgraded!");
+                    this.GUITextEngineUpgradeNotice.text = " Upgraded!";
                 }
                 PlayerPrefs.SetInt("PlayerEngineLevel", NewEngineLevel);
                 this.CreateEngineText();
@@ -354,7 +354,7 @@ public class UpgradePartsScript : MonoBehaviour
             }
             else
             {
-                this.GUITextEngineUpgradeNotice.text = (" Not enough coins!");
+                this.GUITextEngineUpgradeNotice.text = " Not enough coins!";
             }
         }
     }
@@ -368,7 +368,7 @@ public class UpgradePartsScript : MonoBehaviour
         bool maxSpringsLevelReached = playerSpringsLevel >= 10;
         if (maxSpringsLevelReached)
         {
-            this.GUITextSpringsUpgradeNotice.text = (" Max springs level!");
+            this.GUITextSpringsUpgradeNotice.text = " Max springs level!";
         }
         else
         {
@@ -385,11 +385,11 @@ public class UpgradePartsScript : MonoBehaviour
                 if (NewSpringsLevel == 11)
                 {
                     NewSpringsLevel = 10;
-                    this.GUITextSpringsUpgradeNotice.text = (" Max springs level!");
+                    this.GUITextSpringsUpgradeNotice.text = " Max springs level!";
                 }
                 else
                 {
-                    this.GUITextSpringsUpgradeNotice.text = (" Upgraded!");
+                    this.GUITextSpringsUpgradeNotice.text = " Upgraded!";
                 }
                 PlayerPrefs.SetInt("PlayerSpringsLevel", NewSpringsLevel);
                 this.CreateSpringsText();
@@ -397,7 +397,7 @@ public class UpgradePartsScript : MonoBehaviour
             }
             else
             {
-                this.GUITextSpringsUpgradeNotice.text = (" Not enough coins!");
+                this.GUITextSpringsUpgradeNotice.text = " Not enough coins!";
             }
         }
     }
@@ -411,7 +411,7 @@ public class UpgradePartsScript : MonoBehaviour
         bool maxTiresLevelReached = playerTiresLevel >= 10;
         if (maxTiresLevelReached)
         {
-            this.GUITextTiresUpgradeNotice.text = (" Max tires level!");
+            this.GUITextTiresUpgradeNotice.text = " Max tires level!";
         }
         else
         {
@@ -428,11 +428,11 @@ public class UpgradePartsScript : MonoBehaviour
                 if (NewTiresLevel == 11)
                 {
                     NewTiresLevel = 10;
-                    this.GUITextTiresUpgradeNotice.text = (" Max tires level!");
+                    this.GUITextTiresUpgradeNotice.text = " Max tires level!";
                 }
                 else
                 {
-                    this.GUITextTiresUpgradeNotice.text = (" Upgraded!");
+                    this.GUITextTiresUpgradeNotice.text = " Upgraded!";
                 }
                 PlayerPrefs.SetInt("PlayerTiresLevel", NewTiresLevel);
                 this.CreateTiresText();
@@ -440,7 +440,7 @@ public class UpgradePartsScript : MonoBehaviour
             }
             else
             {
-                this.GUITextTiresUpgradeNotice.text = (" Not enough coins!");
+                this.GUITextTiresUpgradeNotice.text = " Not enough coins!";
             }
         }
     }
