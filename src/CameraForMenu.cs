@@ -24,9 +24,8 @@ public class CameraForMenu : MonoBehaviour
 			return;
 		
 		transform.position = target.position;
-		float _height = 5f;
 		Vector3 newPos = transform.position;
-		newPos.y = _height;
+		newPos.y = 5f;
 		transform.position = newPos;
 		
 		transform.LookAt (target);

@@ -224,12 +224,10 @@ public class PlayerCar_Script : MonoBehaviour
 		down = false;
 		left = false;
 		right = false;
-		Touch touch = default(Touch);
-		int i = 0;
 		Touch[] touches = Input.touches;
-		for (int count = touches.Length; i < count; i++)
+		for (int i = 0; i < touches.Length; i++)
 		{
-			touch = touches[i];
+			Touch touch = touches[i];
 			if (!up)
 			{
 				up = gasButton.HitTest(touch.position);
@@ -251,7 +249,6 @@ public class PlayerCar_Script : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		bool active = true;
 		// A held on-screen pedal counts as the full axis, brake before gas and right before left.
 		vertical = down ? -1 : (up ? 1 : Input.GetAxis("Vertical"));
 		float horizontal = right ? 1 : (left ? -1 : Input.GetAxis("Horizontal"));
@@ -299,7 +296,7 @@ public class PlayerCar_Script : MonoBehaviour
 			RearLeftWheel.brakeTorque = 0;
 			RearRightWheel.brakeTorque = 0;
 		}
-		else if (IsBraking == active)
+		else if (IsBraking)
 		{
 			RearLeftWheel.motorTorque = 0;
 			RearRightWheel.motorTorque = 0;
@@ -342,9 +339,8 @@ public class PlayerCar_Script : MonoBehaviour
 
 	public virtual void setBrakeEffects(bool PlayEffects)
 	{
-		bool active = true;
 		IsGrounding = false;
-		if (PlayEffects == active)
+		if (PlayEffects)
 		{
 			WheelHit hit = new WheelHit();
 			if (FrontLeftWheel.GetGroundHit(out hit))
@@ -368,7 +364,7 @@ public class PlayerCar_Script : MonoBehaviour
 				RRDustPE.emit = true;
 				IsGrounding = true;
 			}
-			if (IsGrounding == active && !BrakeAudioSource.isPlaying)
+			if (IsGrounding && !BrakeAudioSource.isPlaying)
 			{
 				BrakeAudioSource.Play();
 			}

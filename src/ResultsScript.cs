@@ -259,10 +259,8 @@ public class ResultsScript : MonoBehaviour
 
     public virtual void Update()
     {
-        Touch user_touch;
-        foreach(var user_touch_loopVariable in Input.touches)
+        foreach(Touch user_touch in Input.touches)
         {
-            user_touch = user_touch_loopVariable;
     		//SOUND BUTTON
     		if(GUITextureSoundButton.HitTest(user_touch.position))
     		{

@@ -1,7 +1,6 @@
 using Boo.Lang.Runtime;
 using System;
 using System.Collections;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 [Serializable]
@@ -78,8 +77,7 @@ public class UpgradePartsScript : MonoBehaviour
         // Missing key defaults to 1, so sound starts on for a fresh install. Any nonzero stored
         // value counts as on here, while the toggle compares against exactly 1.
         this.SoundOn = PlayerPrefs.GetInt("SoundOn", 1);
-        bool soundOn = SoundOn != 0;
-        if (soundOn)
+        if (this.SoundOn != 0)
         {
             this.GUITextureSoundButton.texture = this.SoundOnTexture;
             if (JukeBoxScript.instance != null)
@@ -99,12 +97,9 @@ public class UpgradePartsScript : MonoBehaviour
 
     public virtual void Start()
     {
-        int screenWidth = 480;
-        int screenHeight = 320;
         // Only an exact 480x320 screen is scaled down; any other resolution keeps the sizes set in
         // the scene.
-        bool smallScreens = Screen.width == screenWidth && Screen.height == screenHeight;
-        if (smallScreens)
+        if (Screen.width == 480 && Screen.height == 320)
         {
             this.ScaleLayoutGUITextsForSmallScreen();
             this.ScaleLayoutGUITexturesForSmallScreen();
@@ -120,8 +115,7 @@ public class UpgradePartsScript : MonoBehaviour
     {
         int playerEngineLevel = PlayerPrefs.GetInt("PlayerEngineLevel", 1);
         this.GUITextEngine.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Engine (level ", playerEngineLevel), "/10)");
-        bool maxEngineLevelReached = playerEngineLevel >= 10;
-        if (maxEngineLevelReached)
+        if (playerEngineLevel >= 10)
         {
             this.GUITextEngineText.text = "  - max engine level!";
         }
@@ -135,8 +129,7 @@ public class UpgradePartsScript : MonoBehaviour
     {
         int playerSpringsLevel = PlayerPrefs.GetInt("PlayerSpringsLevel", 1);
         this.GUITextSprings.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Springs (level ", playerSpringsLevel), "/10)");
-        bool maxSpringsLevelReached = playerSpringsLevel >= 10;
-        if (maxSpringsLevelReached)
+        if (playerSpringsLevel >= 10)
         {
             this.GUITextSpringsText.text = "  - max springs level!";
         }
@@ -150,8 +143,7 @@ public class UpgradePartsScript : MonoBehaviour
     {
         int playerTiresLevel = PlayerPrefs.GetInt("PlayerTiresLevel", 1);
         this.GUITextTires.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("Tires (level ", playerTiresLevel), "/10)");
-        bool maxTiresLevelReached = playerTiresLevel >= 10;
-        if (maxTiresLevelReached)
+        if (playerTiresLevel >= 10)
         {
             this.GUITextTiresText.text = "  - max tires level!";
         }
@@ -169,14 +161,12 @@ public class UpgradePartsScript : MonoBehaviour
     public virtual void Update()
     {
         Touch[] touches = Input.touches;
-        for (int i = 0, j = touches.Length; i < j; i++)
+        for (int i = 0; i < touches.Length; i++)
         {
             Touch touch = touches[i];
-            bool soundButtonHit = this.GUITextureSoundButton.HitTest(touch.position);
-            if (soundButtonHit)
+            if (this.GUITextureSoundButton.HitTest(touch.position))
             {
-                bool notPressed = !this.GUITextureSoundButtonStillPressed;
-                if (notPressed)
+                if (!this.GUITextureSoundButtonStillPressed)
                 {
                     this.GUITextureSoundButtonStillPressed = true;
                     this.ChangeGUITextureSoundButton();
@@ -186,18 +176,15 @@ public class UpgradePartsScript : MonoBehaviour
             {
                 this.GUITextureSoundButtonStillPressed = false;
             }
-            bool rateButtonHit = this.GUITextureRateButton.HitTest(touch.position) && touch.phase == TouchPhase.Began;
-            if (rateButtonHit)
+            if (this.GUITextureRateButton.HitTest(touch.position) && touch.phase == TouchPhase.Began)
             {
                 // Only the frame a touch begins on it counts, so a held finger opens the store once.
                 PlayerPrefs.SetInt("RateButtonPressed", 1);
                 Application.OpenURL("market://details?id=com.telnevo.truckchallenge");
             }
-            bool engineBuyButtonHit = this.GUITextureEngineBuyButton.HitTest(touch.position);
-            if (engineBuyButtonHit)
+            if (this.GUITextureEngineBuyButton.HitTest(touch.position))
             {
-                bool notPressed = !this.GUITextureEngineBuyButtonStillPressed;
-                if (notPressed)
+                if (!this.GUITextureEngineBuyButtonStillPressed)
                 {
                     this.GUITextureEngineBuyButtonStillPressed = true;
                     this.StartCoroutine(this.BlinkGUITextureEngineBuyButton());
@@ -207,11 +194,9 @@ public class UpgradePartsScript : MonoBehaviour
             {
                 this.GUITextureEngineBuyButtonStillPressed = false;
             }
-            bool springsBuyButtonHit = this.GUITextureSpringsBuyButton.HitTest(touch.position);
-            if (springsBuyButtonHit)
+            if (this.GUITextureSpringsBuyButton.HitTest(touch.position))
             {
-                bool notPressed = !this.GUITextureSpringsBuyButtonStillPressed;
-                if (notPressed)
+                if (!this.GUITextureSpringsBuyButtonStillPressed)
                 {
                     this.GUITextureSpringsBuyButtonStillPressed = true;
                     this.StartCoroutine(this.BlinkGUITextureSpringsBuyButton());
@@ -221,11 +206,9 @@ public class UpgradePartsScript : MonoBehaviour
             {
                 this.GUITextureSpringsBuyButtonStillPressed = false;
             }
-            bool tiresBuyButtonHit = this.GUITextureTiresBuyButton.HitTest(touch.position);
-            if (tiresBuyButtonHit)
+            if (this.GUITextureTiresBuyButton.HitTest(touch.position))
             {
-                bool notPressed = !this.GUITextureTiresBuyButtonStillPressed;
-                if (notPressed)
+                if (!this.GUITextureTiresBuyButtonStillPressed)
                 {
                     this.GUITextureTiresBuyButtonStillPressed = true;
                     this.StartCoroutine(this.BlinkGUITextureTiresBuyButton());
@@ -235,11 +218,9 @@ public class UpgradePartsScript : MonoBehaviour
             {
                 this.GUITextureTiresBuyButtonStillPressed = false;
             }
-            bool backButtonHit = this.GUITextureBackButton.HitTest(touch.position);
-            if (backButtonHit)
+            if (this.GUITextureBackButton.HitTest(touch.position))
             {
-                bool notPressed = !this.GUITextureBackButtonStillPressed;
-                if (notPressed)
+                if (!this.GUITextureBackButtonStillPressed)
                 {
                     this.GUITextureBackButtonStillPressed = true;
                     this.StartCoroutine(this.BlinkGUITextureBackButton());
@@ -249,11 +230,9 @@ public class UpgradePartsScript : MonoBehaviour
             {
                 this.GUITextureBackButtonStillPressed = false;
             }
-            bool continueButtonHit = this.GUITextureContinueButton.HitTest(touch.position);
-            if (continueButtonHit)
+            if (this.GUITextureContinueButton.HitTest(touch.position))
             {
-                bool notPressed = !this.GUITextureContinueButtonStillPressed;
-                if (notPressed)
+                if (!this.GUITextureContinueButtonStillPressed)
                 {
                     this.GUITextureContinueButtonStillPressed = true;
                     this.StartCoroutine(this.BlinkGUITextureContinueButton());
@@ -266,9 +245,7 @@ public class UpgradePartsScript : MonoBehaviour
         }
         // Releasing all fingers is the only point where every latch is cleared together, re-arming
         // all buttons for the next press.
-        int touchCount = Input.touchCount;
-        bool noTouch = touchCount == 0;
-        if (noTouch)
+        if (Input.touchCount == 0)
         {
             this.GUITextureSoundButtonStillPressed = false;
             this.GUITextureEngineBuyButtonStillPressed = false;
@@ -286,8 +263,7 @@ public class UpgradePartsScript : MonoBehaviour
     /// </summary>
     public virtual void ChangeGUITextureSoundButton()
     {
-        bool soundOn = SoundOn == 1;
-        if (soundOn)
+        if (SoundOn == 1)
         {
             JukeBoxScript.Pause();
             this.GUITextureSoundButton.texture = this.SoundOffTexture;
@@ -315,8 +291,7 @@ public class UpgradePartsScript : MonoBehaviour
         // The level and coins are read after the blink delay, not when the touch began, so the
         // outcome reflects PlayerPrefs at the moment the purchase is applied.
         int playerEngineLevel = PlayerPrefs.GetInt("PlayerEngineLevel", 1);
-        bool maxEngineLevelReached = playerEngineLevel >= 10;
-        if (maxEngineLevelReached)
+        if (playerEngineLevel >= 10)
         {
             this.GUITextEngineUpgradeNotice.text = " Max engine level!";
         }
@@ -327,8 +302,7 @@ public class UpgradePartsScript : MonoBehaviour
             // still buys the level and leaves zero.
             int CostOfLevelUpgrade = (playerEngineLevel + 1) * this.LevelCostMultiplierEngine;
             int PlayerCoins = PlayerPrefs.GetInt("PlayerCoins", 0);
-            bool enoughCoins = CostOfLevelUpgrade <= PlayerCoins;
-            if (enoughCoins)
+            if (CostOfLevelUpgrade <= PlayerCoins)
             {
                 int MoneyLeft = PlayerCoins - CostOfLevelUpgrade;
                 // Coins are written before the level. Both are plain PlayerPrefs writes with no
@@ -365,8 +339,7 @@ public class UpgradePartsScript : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         this.GUITextureSpringsBuyButton.texture = this.BuyButtonNotPressed;
         int playerSpringsLevel = PlayerPrefs.GetInt("PlayerSpringsLevel", 1);
-        bool maxSpringsLevelReached = playerSpringsLevel >= 10;
-        if (maxSpringsLevelReached)
+        if (playerSpringsLevel >= 10)
         {
             this.GUITextSpringsUpgradeNotice.text = " Max springs level!";
         }
@@ -375,8 +348,7 @@ public class UpgradePartsScript : MonoBehaviour
             // Same pricing as engine with multiplier 500: from 4 to 5 costs 2500.
             int CostOfLevelUpgrade = (playerSpringsLevel + 1) * this.LevelCostMultiplierSprings;
             int PlayerCoins = PlayerPrefs.GetInt("PlayerCoins", 0);
-            bool enoughCoins = CostOfLevelUpgrade <= PlayerCoins;
-            if (enoughCoins)
+            if (CostOfLevelUpgrade <= PlayerCoins)
             {
                 int MoneyLeft = PlayerCoins - CostOfLevelUpgrade;
                 PlayerPrefs.SetInt("PlayerCoins", MoneyLeft);
@@ -408,8 +380,7 @@ public class UpgradePartsScript : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         this.GUITextureTiresBuyButton.texture = this.BuyButtonNotPressed;
         int playerTiresLevel = PlayerPrefs.GetInt("PlayerTiresLevel", 1);
-        bool maxTiresLevelReached = playerTiresLevel >= 10;
-        if (maxTiresLevelReached)
+        if (playerTiresLevel >= 10)
         {
             this.GUITextTiresUpgradeNotice.text = " Max tires level!";
         }
@@ -418,8 +389,7 @@ public class UpgradePartsScript : MonoBehaviour
             // Same pricing as engine with multiplier 750: from 4 to 5 costs 3750.
             int CostOfLevelUpgrade = (playerTiresLevel + 1) * this.LevelCostMultiplierTires;
             int PlayerCoins = PlayerPrefs.GetInt("PlayerCoins", 0);
-            bool enoughCoins = CostOfLevelUpgrade <= PlayerCoins;
-            if (enoughCoins)
+            if (CostOfLevelUpgrade <= PlayerCoins)
             {
                 int MoneyLeft = PlayerCoins - CostOfLevelUpgrade;
                 PlayerPrefs.SetInt("PlayerCoins", MoneyLeft);
