@@ -108,7 +108,7 @@ public class Car4WheelScript : MonoBehaviour
     public float CurrentStageTime = 0;
     public float PreviousStageTime = 0;
     public float FinishedTime = 0;
-    WheelHit hitApu3;
+    WheelHit groundHit;
     
     public virtual void OnGUI()
     {
@@ -1349,11 +1349,11 @@ public class Car4WheelScript : MonoBehaviour
     
     public virtual void setTiresDustEffects()
     {
-        if (RearLeftWheel.GetGroundHit(out hitApu3))
+        if (RearLeftWheel.GetGroundHit(out groundHit))
         {
             // Dust is emitted only while longitudinal slip is above 1 in magnitude and the wheel
             // touches ground.
-            if (!(Mathf.Abs(hitApu3.forwardSlip) <= 1))
+            if (!(Mathf.Abs(groundHit.forwardSlip) <= 1))
             {
                 LRDustPE.emit = true;
             }
@@ -1366,9 +1366,9 @@ public class Car4WheelScript : MonoBehaviour
         {
             LRDustPE.emit = false;
         }
-        if (RearRightWheel.GetGroundHit(out hitApu3))
+        if (RearRightWheel.GetGroundHit(out groundHit))
         {
-            if (!(Mathf.Abs(hitApu3.forwardSlip) <= 1))
+            if (!(Mathf.Abs(groundHit.forwardSlip) <= 1))
             {
                 RRDustPE.emit = true;
             }
@@ -1381,9 +1381,9 @@ public class Car4WheelScript : MonoBehaviour
         {
             RRDustPE.emit = false;
         }
-        if (FrontLeftWheel.GetGroundHit(out hitApu3))
+        if (FrontLeftWheel.GetGroundHit(out groundHit))
         {
-            if (!(Mathf.Abs(hitApu3.forwardSlip) <= 1))
+            if (!(Mathf.Abs(groundHit.forwardSlip) <= 1))
             {
                 LFDustPE.emit = true;
             }
@@ -1396,9 +1396,9 @@ public class Car4WheelScript : MonoBehaviour
         {
             LFDustPE.emit = false;
         }
-        if (FrontRightWheel.GetGroundHit(out hitApu3))
+        if (FrontRightWheel.GetGroundHit(out groundHit))
         {
-            if (!(Mathf.Abs(hitApu3.forwardSlip) <= 1))
+            if (!(Mathf.Abs(groundHit.forwardSlip) <= 1))
             {
                 RFDustPE.emit = true;
             }

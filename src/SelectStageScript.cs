@@ -280,12 +280,12 @@ public class SelectStageScript : MonoBehaviour
 	{
 		// Every touch is tested against every button in the same frame, so one touch may hit
 		// several textures if their areas overlap.
-		foreach(Touch T in Input.touches)
+		foreach(Touch touch in Input.touches)
 		{
 			// The StillPressed flags turn a held touch into a single press. The action fires on
 			// the first frame the touch is over the button and not again until a lone touch leaves
 			// it or all touches end.
-			if (GUITextureSoundButton.HitTest(T.position) == true)
+			if (GUITextureSoundButton.HitTest(touch.position) == true)
 			{
 				if (GUITextureSoundButtonStillPressed == false)
 				{
@@ -297,7 +297,7 @@ public class SelectStageScript : MonoBehaviour
 			{
 				GUITextureSoundButtonStillPressed = false;
 			}
-			if (GUITextureBackButton.HitTest(T.position) == true)
+			if (GUITextureBackButton.HitTest(touch.position) == true)
 			{
 				if (GUITextureBackButtonStillPressed == false)
 				{
@@ -312,7 +312,7 @@ public class SelectStageScript : MonoBehaviour
 			{
 				GUITextureBackButtonStillPressed = false;
 			}
-			if (GUITextureMoreButton.HitTest(T.position) == true)
+			if (GUITextureMoreButton.HitTest(touch.position) == true)
 			{
 				if (GUITextureMoreButtonStillPressed == false)
 				{
@@ -330,7 +330,7 @@ public class SelectStageScript : MonoBehaviour
 			//---------------------------------------------
 			// Stage 1
 			//---------------------------------------------
-			if (GUITextureStage1Level1.HitTest(T.position) == true)
+			if (GUITextureStage1Level1.HitTest(touch.position) == true)
 			{
 				// Level 1 of stage 1 has no unlock check and is always playable.
 				PlayerPrefs.SetInt("StageNumber", 1);
@@ -347,7 +347,7 @@ public class SelectStageScript : MonoBehaviour
 			
 			// The tap is accepted only under the same condition that gave this level its number
 			// texture in Start, so a tap on a still-locked level does nothing.
-			if (GUITextureStage1Level2.HitTest(T.position) == true &&
+			if (GUITextureStage1Level2.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage1Level1Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 1);
@@ -358,7 +358,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage1Level3.HitTest(T.position) == true &&
+			if (GUITextureStage1Level3.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage1Level2Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 1);
@@ -369,7 +369,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage1Level4.HitTest(T.position) == true &&
+			if (GUITextureStage1Level4.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage1Level3Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 1);
@@ -380,7 +380,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage1Level5.HitTest(T.position) == true &&
+			if (GUITextureStage1Level5.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage1Level4Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 1);
@@ -391,7 +391,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage1Level6.HitTest(T.position) == true &&
+			if (GUITextureStage1Level6.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage1Level5Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 1);
@@ -402,7 +402,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage1Level7.HitTest(T.position) == true &&
+			if (GUITextureStage1Level7.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage1Level6Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 1);
@@ -417,7 +417,7 @@ public class SelectStageScript : MonoBehaviour
 			//---------------------------------------------
 			// Stage 2
 			//---------------------------------------------
-			if (GUITextureStage2Level1.HitTest(T.position) == true)
+			if (GUITextureStage2Level1.HitTest(touch.position) == true)
 			if (PlayerPrefs.GetInt("Stage1Level7Succeeded", 0) != 0 ||
 				PlayerPrefs.GetInt("Stage2Level1Succeeded", 0) != 0)
 			{
@@ -430,7 +430,7 @@ public class SelectStageScript : MonoBehaviour
 			}
 			
 			
-			if (GUITextureStage2Level2.HitTest(T.position) == true &&
+			if (GUITextureStage2Level2.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage2Level1Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 2);
@@ -441,7 +441,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage2Level3.HitTest(T.position) == true &&
+			if (GUITextureStage2Level3.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage2Level2Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 2);
@@ -452,7 +452,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage2Level4.HitTest(T.position) == true &&
+			if (GUITextureStage2Level4.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage2Level3Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 2);
@@ -463,7 +463,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage2Level5.HitTest(T.position) == true &&
+			if (GUITextureStage2Level5.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage2Level4Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 2);
@@ -474,7 +474,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage2Level6.HitTest(T.position) == true &&
+			if (GUITextureStage2Level6.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage2Level5Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 2);
@@ -485,7 +485,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage2Level7.HitTest(T.position) == true &&
+			if (GUITextureStage2Level7.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage2Level6Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 2);
@@ -499,7 +499,7 @@ public class SelectStageScript : MonoBehaviour
 			//---------------------------------------------
 			// Stage 3
 			//---------------------------------------------
-			if (GUITextureStage3Level1.HitTest(T.position) == true)
+			if (GUITextureStage3Level1.HitTest(touch.position) == true)
 			if (PlayerPrefs.GetInt("Stage2Level7Succeeded", 0) != 0 ||
 				PlayerPrefs.GetInt("Stage3Level1Succeeded", 0) != 0)
 			{
@@ -511,7 +511,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage3Level2.HitTest(T.position) == true &&
+			if (GUITextureStage3Level2.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage3Level1Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 3);
@@ -522,7 +522,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage3Level3.HitTest(T.position) == true &&
+			if (GUITextureStage3Level3.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage3Level2Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 3);
@@ -533,7 +533,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage3Level4.HitTest(T.position) == true &&
+			if (GUITextureStage3Level4.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage3Level3Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 3);
@@ -544,7 +544,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage3Level5.HitTest(T.position) == true &&
+			if (GUITextureStage3Level5.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage3Level4Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 3);
@@ -555,7 +555,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage3Level6.HitTest(T.position) == true &&
+			if (GUITextureStage3Level6.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage3Level5Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 3);
@@ -566,7 +566,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage3Level7.HitTest(T.position) == true &&
+			if (GUITextureStage3Level7.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage3Level6Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 3);
@@ -581,7 +581,7 @@ public class SelectStageScript : MonoBehaviour
 			//---------------------------------------------
 			// Stage 4
 			//---------------------------------------------
-			if (GUITextureStage4Level1.HitTest(T.position) == true)
+			if (GUITextureStage4Level1.HitTest(touch.position) == true)
 			if (PlayerPrefs.GetInt("Stage3Level7Succeeded", 0) != 0 ||
 				PlayerPrefs.GetInt("Stage4Level1Succeeded", 0) != 0)
 			{
@@ -593,7 +593,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage4Level2.HitTest(T.position) == true &&
+			if (GUITextureStage4Level2.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage4Level1Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 4);
@@ -604,7 +604,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage4Level3.HitTest(T.position) == true &&
+			if (GUITextureStage4Level3.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage4Level2Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 4);
@@ -615,7 +615,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage4Level4.HitTest(T.position) == true &&
+			if (GUITextureStage4Level4.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage4Level3Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 4);
@@ -626,7 +626,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage4Level5.HitTest(T.position) == true &&
+			if (GUITextureStage4Level5.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage4Level4Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 4);
@@ -637,7 +637,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage4Level6.HitTest(T.position) == true &&
+			if (GUITextureStage4Level6.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage4Level5Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 4);
@@ -648,7 +648,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage4Level7.HitTest(T.position) == true &&
+			if (GUITextureStage4Level7.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage4Level6Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 4);
@@ -663,7 +663,7 @@ public class SelectStageScript : MonoBehaviour
 			//---------------------------------------------
 			// Stage 5
 			//---------------------------------------------
-			if (GUITextureStage5Level1.HitTest(T.position) == true)
+			if (GUITextureStage5Level1.HitTest(touch.position) == true)
 			if (PlayerPrefs.GetInt("Stage4Level7Succeeded", 0) != 0 ||
 				PlayerPrefs.GetInt("Stage5Level1Succeeded", 0) != 0)
 			{
@@ -675,7 +675,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage5Level2.HitTest(T.position) == true &&
+			if (GUITextureStage5Level2.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage5Level1Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 5);
@@ -686,7 +686,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage5Level3.HitTest(T.position) == true &&
+			if (GUITextureStage5Level3.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage5Level2Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 5);
@@ -697,7 +697,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage5Level4.HitTest(T.position) == true &&
+			if (GUITextureStage5Level4.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage5Level3Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 5);
@@ -708,7 +708,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage5Level5.HitTest(T.position) == true &&
+			if (GUITextureStage5Level5.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage5Level4Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 5);
@@ -719,7 +719,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage5Level6.HitTest(T.position) == true &&
+			if (GUITextureStage5Level6.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage5Level5Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 5);
@@ -730,7 +730,7 @@ public class SelectStageScript : MonoBehaviour
 				LoadingOn = true;
 			}
 			
-			if (GUITextureStage5Level7.HitTest(T.position) == true &&
+			if (GUITextureStage5Level7.HitTest(touch.position) == true &&
 				PlayerPrefs.GetInt("Stage5Level6Succeeded", 0) != 0)
 			{
 				PlayerPrefs.SetInt("StageNumber", 5);

@@ -80,8 +80,8 @@ public class UIManagerMenuMain : MonoBehaviour {
 			
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject activity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-			AndroidJavaClass contextZ = new AndroidJavaClass("android.content.Context");
-			string TELEPHONY_SERVICE = contextZ.GetStatic<string>("TELEPHONY_SERVICE");
+			AndroidJavaClass context = new AndroidJavaClass("android.content.Context");
+			string TELEPHONY_SERVICE = context.GetStatic<string>("TELEPHONY_SERVICE");
 			AndroidJavaObject telephonyManager = activity.Call<AndroidJavaObject>("getSystemService", TELEPHONY_SERVICE);
 			
 			//1.1 try to use the get the SIM country ISO
@@ -154,8 +154,8 @@ public class UIManagerMenuMain : MonoBehaviour {
 			// This is the last check, and it is not guarded by a catch. A match on the lower-cased
 			// time-zone id returns true.
 			AndroidJavaClass timeZone = new AndroidJavaClass("java.util.TimeZone");
-			AndroidJavaObject timeZoneE = timeZone.CallStatic<AndroidJavaObject>("getDefault");
-			string timeZoneId = timeZoneE.Call<string>("getID");
+			AndroidJavaObject defaultTimeZone = timeZone.CallStatic<AndroidJavaObject>("getDefault");
+			string timeZoneId = defaultTimeZone.Call<string>("getID");
 			
 			timeZoneId = timeZoneId.ToLower();
 			

@@ -225,7 +225,7 @@ public class UIManagerResults : MonoBehaviour {
 		}
 		
 		
-	}//PressSound()
+	}//Sound()
 	
 
 }

@@ -402,6 +402,6 @@ public class UIManagerSelectStage : MonoBehaviour {
 		}
 		
 		
-	}//PressSound()
+	}//Sound()
 	
 }
