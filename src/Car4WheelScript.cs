@@ -47,6 +47,7 @@ public class Car4WheelScript : MonoBehaviour
     public Texture ControlArrowTexture;
     bool SoundOn = false;
     bool SFXOn = false;
+    bool TouchManagerEngineSoundsIsOn = false;
     bool up = false;
     bool down = false;
     bool left = false;
@@ -451,10 +452,11 @@ public class Car4WheelScript : MonoBehaviour
         down = down || touchManager.BtnDownTouched;
         left = left || touchManager.BtnLeftTouched;
         right = right || touchManager.BtnRightTouched;
-        // The TouchManager's engine-sound button saves the pref that InitSFX reads, so the engine
-        // follows whichever toggle was used last.
-        if (touchManager.EngineSoundsIsOn != SFXOn)
+        // The TouchManager's engine-sound button saves the pref that InitSFX reads. The engine
+        // follows it when it changes, so whichever toggle was used last decides.
+        if (touchManager.EngineSoundsIsOn != TouchManagerEngineSoundsIsOn)
         {
+            TouchManagerEngineSoundsIsOn = touchManager.EngineSoundsIsOn;
             InitSFX();
         }
     }
